@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class Advertisement : MonoBehaviour
+{
+    public delegate void SimpleDelegate();
+    public event SimpleDelegate OnShowAd;
+
+	public bool IsLandscape = false;
+	
+	public bool IsShowingAd = false;
+	public enum eBANNER_POSITION
+	{
+		TOP_LEFT,
+		TOP_CENTER,
+		TOP_RIGHT,
+		
+		BOTTOM_LEFT,
+		BOTTOM_CENTER,
+		BOTTOM_RIGHT
+	}
+	
+	private bool				m_bBannerActive = false;
+	private eBANNER_POSITION	m_bpCurrentPosition;
+	
+	private static Advertisement instance = null;
+	public static Advertisement Instance
+	{
+		get
+		{
+			// Unlike the other singletons, this never creates an object and stays null until an
+			// instance has run Awake.
+			return instance;
+		}
+	}
+	
+	private void Awake()
+	{
+		if (instance != null && instance != this)
+		{
+			Destroy(gameObject);
+		}
+		else
+		{
+			instance = this;
+			DontDestroyOnLoad(gameObject);
+		}
+	}
+	
+	private void Start()
+	{
+	}
+	
+	public void CreateBanner(eBANNER_POSITION ePosition)
+	{
+	}
+	
+	public void DestroyBanner()
+	{
+	}
+	
+	void Update()
+	{
+	}
+	
+	public void ShowAdiOS(string sCall)
+	{
+	}
+	
+	public void ShowAdAndroid()
+	{
+	}
+}

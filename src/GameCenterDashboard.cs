@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GameCenterDashboard : MonoBehaviour
+{
+	private void OpenAchievements()
+	{
+	}
+	
+	private void OpenLeaderboards()
+	{	
+	}
+}

@@ -1,0 +1,120 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Queues popups after a level: a new relic first, then each achievement in the Achievements list,
+/// removing entries as they are handled.
+/// </summary>
+public class GameInfoController : MonoBehaviour {
+	public List<string> Achievements;
+	public List<UISprite> SpriteList;
+	
+	public bool NewRelic;
+	public Relic RelicItem;
+	public int RelicID;
+	public string RelicLink;
+	
+	bool m_bIsShowingRelic;
+	
+	// Use this for initialization
+	void Start () {
+		m_bIsShowingRelic = false;
+	}
+	
+	public void ShowRelics(){
+		m_bIsShowingRelic = true;
+		NewRelic = false;
+		int RelicIconID = 0;
+		// The last sprite whose name matches wins; with no match the first sprite is used.
+		for(int i = 0; i < SpriteList.Count; i++){
+			if(RelicItem.RelicName == SpriteList[i].name){
+				RelicIconID = i;
+			}
+		}
+		
+		Popup.Instance.CreatePopup(SpriteList[RelicIconID], Localization.instance.Get("RelicPopupDescription"), Localization.instance.Get("Share"), Localization.instance.Get("Dismiss"));
+		// Handlers unsubscribe themselves when clicked, so each popup adds them afresh.
+		Popup.Instance.OnButton1Click_LevelClearedPopup += CallPostOnFacebook;
+        Popup.Instance.OnButton2Click_LevelClearedPopup += ShowNextPopup;
+	}
+	
+	public void CallPostOnFacebook(){
+		Popup.Instance.OnButton1Click_LevelClearedPopup -= CallPostOnFacebook;
+		m_bIsShowingRelic = false;
+		FacebookSingleton.Instance.Post(Localization.instance.Get("FacebookGameTitle"), 
+			RelicLink, 
+			Localization.instance.Get("PostRelicCaption"), 
+			Localization.instance.Get("PostRelicDescription") + " " + Localization.instance.Get(RelicItem.RelicName) + 
+			". \n\n" + 
+			Localization.instance.Get("FaceBookGameDescription"));
+	}
+	
+	public void ShowNextPopup(){
+		Popup.Instance.OnButton2Click_LevelClearedPopup -= ShowNextPopup;
+		m_bIsShowingRelic = false;
+		ShowInfo();
+	}
+	
+	public void ShowAchievements(){
+		
+		int AchievIconID = 0;
+		int AchievNameID = 0;
+		// Both indices come from the sprite position, so the name key is "Achiev" plus sprite
+		// index plus one. With several matches the last sprite in SpriteList wins, not
+		// Achievements[0].
+		for(int i = 0; i < SpriteList.Count; i++){
+			for(int j = 0; j < Achievements.Count; j++){
+				if(Achievements[j] == SpriteList[i].name){
+					AchievIconID = i;
+					AchievNameID = i;
+				}
+			}
+		}
+		Popup.Instance.CreatePopup(SpriteList[AchievIconID], 
+			Localization.instance.Get("Achiev" + (AchievNameID + 1) + "Name") + 
+			" " + Localization.instance.Get("AchievUnlocked"), 
+			Localization.instance.Get("Share"), 
+			Localization.instance.Get("Dismiss"));
+		Popup.Instance.OnButton1Click_LevelClearedPopup += PostOnFacebook;
+		Popup.Instance.OnButton2Click_LevelClearedPopup += ShowNextAchievement;
+	}
+	
+	public void PostOnFacebook(){
+		string Link = string.Empty;
+		for(int i = 0; i < Achievement.Instance.AchievementsList.Count; i++){
+			if(Achievement.Instance.AchievementsList[i].IconUnlocked == Achievements[0]){
+				Link = Achievement.Instance.AchievementsList[i].IconLink;
+			}
+		}
+		Popup.Instance.OnButton1Click_LevelClearedPopup -= PostOnFacebook;
+		FacebookSingleton.Instance.Post(Localization.instance.Get("FacebookGameTitle"), 
+			Link, 
+			Localization.instance.Get("PostAchievementTitle"), 
+			Localization.instance.Get("PostAchievementDescription") + " " + Achievements[0] + 
+			". \n\n" + 
+			Localization.instance.Get("FaceBookGameDescription"));
+		// Removes the shared entry. ShowNextAchievement also removes index 0 when the second
+		// button is pressed.
+		Achievements.RemoveAt(0);
+	}
+	
+	public void ShowNextAchievement(){
+		Achievements.RemoveAt(0);
+		if(Achievements.Count > 0){
+			ShowAchievements();
+		}
+		// Unsubscribes after ShowAchievements has subscribed again, so this line removes the
+		// handler that was just added.
+		Popup.Instance.OnButton2Click_LevelClearedPopup -= ShowNextAchievement;
+	}
+	
+	public void ShowInfo(){
+		if(NewRelic){
+			ShowRelics();
+		}
+		// While the relic popup is open, achievements wait until ShowNextPopup calls back here.
+		if(Achievements.Count > 0 && !m_bIsShowingRelic){
+			ShowAchievements();
+		}
+	}
+}
