@@ -52,10 +52,18 @@ public class Advertisement : MonoBehaviour
 	
 	public void CreateBanner(eBANNER_POSITION ePosition)
 	{
+		bool bAppears = !m_bBannerActive;
+		m_bBannerActive = true;
+		m_bpCurrentPosition = ePosition;
+		IsShowingAd = true;
+		if (bAppears && OnShowAd != null)
+			OnShowAd();
 	}
 	
 	public void DestroyBanner()
 	{
+		m_bBannerActive = false;
+		IsShowingAd = false;
 	}
 	
 	void Update()

@@ -60,6 +60,8 @@ public class EndGamePopupManager : MonoBehaviour {
 	
 	private void SuccessPopup (bool bIncludeAds)
 	{
+		if (GameWinItems.Count > 0)
+			SuccessPopupWithAds(GameWinItems[(GameWinItems.IndexOf(m_eCurrentItem) + 1) % GameWinItems.Count]);
 	}
 	
 	public void SuccessPopupWithAds()
@@ -69,6 +71,13 @@ public class EndGamePopupManager : MonoBehaviour {
 	
 	public void SuccessPopupWithAds(Config.SHOP_ITEM_ID siItemToPromote)
 	{
+		m_iSuccessPopupCount++;
+		if (m_iSuccessPopupCount != (m_bFirstSuccessPopup ? FirstSuccessPopup : IntervalSuccessPopup))
+			return;
+		
+		m_bFirstSuccessPopup = false;
+		m_iSuccessPopupCount = 0;
+		Promote(siItemToPromote);
 	}
 	
 	public void FailurePopup()
@@ -83,10 +92,19 @@ public class EndGamePopupManager : MonoBehaviour {
 	
 	public void FailurePopup(bool bShowNow)
 	{
+		if (GameLoseItems.Count > 0)
+			FailurePopup(GameLoseItems[(GameLoseItems.IndexOf(m_eCurrentItem) + 1) % GameLoseItems.Count], bShowNow);
 	}
 	
 	public void FailurePopup(Config.SHOP_ITEM_ID siItemToPromote, bool bShowNow)
 	{
+		m_iFailurePopupCount++;
+		if (!bShowNow && m_iFailurePopupCount != (m_bFirstFailurePopup ? FirstFailurePopup : IntervalFailurePopup))
+			return;
+		
+		m_bFirstFailurePopup = false;
+		m_iFailurePopupCount = 0;
+		Promote(siItemToPromote);
 	}
 	
 	private bool m_bFirstSuccessPopup, m_bFirstFailurePopup;
@@ -106,8 +124,21 @@ public class EndGamePopupManager : MonoBehaviour {
 		Shop.Instance.buyItem(m_eCurrentItem);
 	}
 	
+	/// <summary>
+	/// Offers the item in a Buy popup, once the minimum days have passed and while it is locked.
+	/// </summary>
+	private void Promote(Config.SHOP_ITEM_ID siItemToPromote)
+	{
+		m_eCurrentItem = siItemToPromote;
+		if (IsMinDay() && !Shop.Instance.ListItems.Find(item => item.ID == m_eCurrentItem).Unlocked)
+		{
+			Popup.Instance.CreatePopup(Localization.instance.Get("PromotionTitle"), Localization.instance.Get("PromotionText"), Localization.instance.Get("Buy"), Localization.instance.Get("Cancel"));
+			Popup.Instance.OnButton1Click_2ButtonPopup += BuyItem;
+		}
+	}
+	
 	private bool IsMinDay ()
 	{
-		return false;
+		return (System.DateTime.Now - new System.DateTime(long.Parse(PlayerPrefs.GetString("FirstRunDate", (0).ToString())))).Days >= MinDays;
 	}
 }

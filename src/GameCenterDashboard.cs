@@ -4,9 +4,11 @@ public class GameCenterDashboard : MonoBehaviour
 {
 	private void OpenAchievements()
 	{
+		Social.ShowAchievementsUI();
 	}
 	
 	private void OpenLeaderboards()
 	{	
+		Social.ShowLeaderboardUI();
 	}
 }

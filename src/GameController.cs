@@ -157,11 +157,10 @@ public class GameController : MonoBehaviour {
 		if(Stars > LevelStars){
 			PlayerPrefs.SetInt(Level.Instance.CurrentLevel + "_Stars", Stars);
 			PlayerPrefs.SetInt("TotalOfStars", PlayerPrefs.GetInt("TotalOfStars") + (Stars - LevelStars));
-			TotalStars = PlayerPrefs.GetInt("TotalOfStars", 0);
 		}
+		TotalStars = PlayerPrefs.GetInt("TotalOfStars", 0);
 		
-		// 4*15*4 = 240. TotalStars stays 0 unless this run improved the record, so the check and
-		// the statistic only see a value on improvement.
+		// 4*15*4 = 240.
 		if(TotalStars >= 4*15*4){
 			Achievement.Instance.StarChaser();
 		}

@@ -14,9 +14,9 @@ public class GameOverWinView : GameView {
 	private GameObject m_goNumberOfSteps, m_goNumberOfUndos, m_goGameController;
 	/// <summary>
 	/// True while the current phase is counting; cleared at a phase's end and set again by
-	/// Increment.
+	/// Increment or ActivateView, where the count starts from phase 0.
 	/// </summary>
-	private bool flagState = true;
+	private bool flagState = false;
 	
 	public void Start(){
 		m_goNumberOfSteps = GameObject.Find("Label Number of Steps");
@@ -120,6 +120,8 @@ public class GameOverWinView : GameView {
 		m_goNumberOfUndos.GetComponent<UILabel>().text = " "; /*Animação da UI*/
 		m_intStepsIncrementCounter = 0;
 		m_itUndossIncrementCounter = 0;
+		contadorAnimacao = 0;
+		flagState = true;
 		EventController.Instance.CanPause = false;
 		EndingButton.SetActiveRecursively(false);
 		

@@ -32,7 +32,7 @@ public class Kongregate : Singleton<Kongregate> {
 	{
 		int totalRelics = 0;
 		for(int i=0;i<5;i++)
-			totalRelics+= PlayerPrefs.GetInt("Relic "+i,0);
+			totalRelics+= PlayerPrefs.GetInt("Relic "+(i+1),0);
 				
 		SubmitStatistic("relics_found", totalRelics);
 		SubmitStatistic("stars_collected", PlayerPrefs.GetInt("TotalOfStars",0));

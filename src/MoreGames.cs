@@ -33,11 +33,17 @@ public class MoreGames : MonoBehaviour {
 	
 	public void ShowMoreGamesPopup ()
 	{
+		Popup.Instance.CreatePopup(Localization.instance.Get("MoreGames"), Localization.instance.Get("MoreGamesText"), Localization.instance.Get("OK"), Localization.instance.Get("DontAskAgain"), Localization.instance.Get("RemindLater"));
+		Popup.Instance.OnButton1Click_3ButtonPopup += OpenLinkNow;
+		Popup.Instance.OnButton2Click_3ButtonPopup += DontAskAgain;
+		Popup.Instance.OnButton3Click_3ButtonPopup += RemindMeLater;
+		PlayerPrefs.SetString("LastMoreGamesTime", DateTime.Now.Ticks.ToString());
 	}
 	
 	public void OpenLinkNow()
 	{
 		PlayerPrefs.SetInt ("SeenMoreGames", 1);
+		Application.OpenURL(Config.Instance.Android.LinkMoreGames);
 	}
 	
 	private void DontAskAgain()

@@ -215,8 +215,7 @@ public class PlayerController : MonoBehaviour {
                 // The last entry is the current pose, so the one before it is the target. At least
                 // two entries are required.
                 transform.position = PlayerPositionHistory[PlayerPositionHistory.Count - 2];
-				// The rotation comes from the entry being removed, not from the target step.
-				GameObject.Find("shaman").transform.rotation = PlayerRotationHistory[PlayerRotationHistory.Count - 1];
+				GameObject.Find("shaman").transform.rotation = PlayerRotationHistory[PlayerRotationHistory.Count - 2];
                 PlayerPositionHistory.RemoveAt(PlayerPositionHistory.Count - 1);
 				PlayerRotationHistory.RemoveAt(PlayerRotationHistory.Count - 1);
 				foreach(GameObject GO in GameObject.FindGameObjectsWithTag("Box")){

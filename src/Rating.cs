@@ -47,6 +47,7 @@ public class Rating : MonoBehaviour {
 	public void RateNow()
 	{
 		PlayerPrefs.SetInt ("DidRate", 1);
+		Application.OpenURL(Config.Instance.Android.LinkRating);
 		// Consumed by the next application pause, which shows the thanks popup once.
 		m_bThanks = true;
 	}

@@ -13,6 +13,7 @@ public class RatingButton : MonoBehaviour {
 	
 	private void ShowRating()
 	{
+		Application.OpenURL(Config.Instance.Android.LinkRating);
 	}
 	
 	private void RatingCanceled()

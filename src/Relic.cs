@@ -39,7 +39,7 @@ public class Relic : MonoBehaviour {
 			if(Kongregate.isKongregate){
 				int totalRelics = 0;
 				for(int i=0;i<5;i++)
-					totalRelics+= PlayerPrefs.GetInt("Relic "+i,0);
+					totalRelics+= PlayerPrefs.GetInt("Relic "+(i+1),0);
 				
 				Kongregate.SubmitStatistic("relics_found", totalRelics);
 			}

@@ -52,12 +52,21 @@ public class TwitterSingleton : MonoBehaviour
 		if(InternetAvailable())
 		{
 			m_strPostContent = strPostContent;
+			UpdateStatus();
 		}
 	}
 
 	private void UpdateStatus()
 	{
 		Popup.Instance.CreateLoadingPopup();
+		if(TwitterService.Post(m_strPostContent))
+		{
+			Popup.Instance.DismissPopup();
+			PlayerPrefs.SetInt("Share", 1);
+		}else
+		{
+			requestFailedEvent(string.Empty);
+		}
 	}
 	
 	/// <summary>
