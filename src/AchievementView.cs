@@ -67,7 +67,8 @@ public class AchievementView : GameView
 
         listAchievement = Achievement.Instance.AchievementsList;
     
-        GetComponentInChildren<ShowOrHideObjs>().Hide();
+        foreach (ShowOrHideObjs obj in GetComponentsInChildren<ShowOrHideObjs>())
+            obj.Hide();
 
         int NumberOfPanel=1;
         

@@ -56,8 +56,11 @@ public class Advertisement : MonoBehaviour
 		m_bBannerActive = true;
 		m_bpCurrentPosition = ePosition;
 		IsShowingAd = true;
+		// Handlers of objects whose scene has gone are skipped.
 		if (bAppears && OnShowAd != null)
-			OnShowAd();
+			foreach (SimpleDelegate handler in OnShowAd.GetInvocationList())
+				if (handler.Target as Object != null)
+					handler();
 	}
 	
 	public void DestroyBanner()

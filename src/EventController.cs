@@ -44,17 +44,36 @@ public class EventController : MonoBehaviour {
 	
 	void Update()
 	{
-		if (Input.GetKeyDown(KeyCode.Escape) && Isworking && OnAndroidBackButton != null)
+		if (Input.GetKeyDown(KeyCode.Escape) && Isworking)
 		{
-			OnAndroidBackButton();
+			Raise(OnAndroidBackButton);
 		}
 	}
 	
 	void OnApplicationPause(bool bPause)
 	{
-		if (bPause && CanPause && OnPause != null)
+		if (bPause && CanPause)
 		{
-			OnPause();
+			Raise(OnPause);
+		}
+	}
+	
+	/// <summary>
+	/// Views subscribe while active and stay subscribed when their scene goes, so handlers of
+	/// destroyed objects are skipped.
+	/// </summary>
+	private void Raise(SimpleDelegate handlers)
+	{
+		if (handlers == null)
+		{
+			return;
+		}
+		foreach (SimpleDelegate handler in handlers.GetInvocationList())
+		{
+			if (handler.Target as Object != null)
+			{
+				handler();
+			}
 		}
 	}
 }

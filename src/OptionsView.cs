@@ -17,8 +17,10 @@ public class OptionsView : GameView
     {
         base.ActivateView();
 
-        // Find returns only active objects; this throws if the popup is already inactive.
-        GameObject.Find("Controls Popup Menu").SetActive(false);
+        // Find returns only active objects, so the popup is found on the first visit alone.
+        GameObject goControlsPopup = GameObject.Find("Controls Popup Menu");
+        if (goControlsPopup != null)
+            goControlsPopup.SetActive(false);
         
         Advertisement.Instance.CreateBanner(Advertisement.eBANNER_POSITION.BOTTOM_LEFT);
 

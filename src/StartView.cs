@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Timed intro that plays after activation and finally presses the start button itself, at about 74
-/// seconds.
+/// seconds, unless the view was left before.
 /// </summary>
 public class StartView : GameView
 {	
@@ -50,6 +50,8 @@ public class StartView : GameView
 	
 	public override void DeactivateView() {
 		base.DeactivateView();
+		// Leaving the intro ends its timed steps, so Skip does not change the view later.
+		CancelInvoke();
 	}
 	
 	void EnableInput() {
