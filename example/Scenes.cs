@@ -12,7 +12,7 @@ public static partial class Scenes
 	static string[] s_maps = new string[0];
 
 	/// <summary>The built-in map and its solution, used when the start is given no map files.</summary>
-	public const string DefaultMap = "#####\n#@$.#\n#####\n";
+	public const string DefaultMap = "#####\n#@$.#\n#####\n\nd\n";
 
 	public static void Register(string[] maps)
 	{

@@ -117,6 +117,35 @@ public class UIPopupList : MonoBehaviour
 			gameObject.SendMessage("OnSelectionChange", value, SendMessageOptions.DontRequireReceiver);
 		}
 	}
+
+	// A tap opens the list: a "Drop-down List" child with one tappable label per item.
+	void OnClick()
+	{
+		if (transform.Find("Drop-down List") != null) return;
+		GameObject list = new GameObject("Drop-down List");
+		list.transform.parent = transform;
+		foreach (string item in items)
+		{
+			GameObject choice = new GameObject(item);
+			choice.transform.parent = list.transform;
+			choice.AddComponent<BoxCollider>();
+			choice.AddComponent<UILabel>().text = item;
+			choice.AddComponent<UIPopupChoice>().list = this;
+		}
+	}
+
+	internal void Choose(string item)
+	{
+		Destroy(transform.Find("Drop-down List").gameObject);
+		selection = item;
+	}
+}
+
+// An item of an open popup list: a tap chooses it and closes the list.
+public class UIPopupChoice : MonoBehaviour
+{
+	public UIPopupList list;
+	void OnClick() { list.Choose(name); }
 }
 
 public class UISlider : MonoBehaviour
