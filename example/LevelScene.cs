@@ -20,6 +20,7 @@ public static partial class Scenes
 	static void Level(string[] rows, string solution, string key, int temple)
 	{
 		List<AchievementItem> achievements = MakeAchievement().AchievementsList;
+		MakePromotions();
 
 		// The board.
 		GameObject boxes = Obj("Boxes"), obstacles = Obj("Obstacles"), goals = Obj("Goals"), floor = Obj("Board");
@@ -28,7 +29,8 @@ public static partial class Scenes
 			for (int c = 0; c < rows[r].Length; c++)
 			{
 				char ch = rows[r][c];
-				var at = new Vector3(c, 0, -r);
+				// Rows run down from z = rows - 1 to 0: FloorColor snaps a tile to the grid assuming z >= 0.
+				var at = new Vector3(c, 0, rows.Length - 1 - r);
 				if (ch == '#') { Obj("Wall", obstacles, at, "Obstacle").AddComponent<BoxCollider>(); continue; }
 				if (ch == ' ' && (c == 0 || !rows[r].Substring(0, c).Contains('#'))) continue;
 				FloorTile(floor, at);
@@ -38,7 +40,7 @@ public static partial class Scenes
 				if (ch == 'R') Relic(at, temple);
 			}
 		int width = rows.Max(r => r.Length);
-		GameObject click = Obj("ClickPlane", null, new Vector3((width - 1) / 2f, -1.6f, -(rows.Length - 1) / 2f));
+		GameObject click = Obj("ClickPlane", null, new Vector3((width - 1) / 2f, -1.6f, (rows.Length - 1) / 2f));
 		click.layer = LayerMask.NameToLayer("Click");
 		click.AddComponent<BoxCollider>().size = new Vector3(width + 4, 0.1f, rows.Length + 4);
 		GameObject swipe = Obj("SwipePlane", null, click.transform.position);
@@ -46,7 +48,7 @@ public static partial class Scenes
 		swipe.AddComponent<BoxCollider>().size = click.GetComponent<BoxCollider>().size;
 
 		// The temple: door, glows, cameras.
-		GameObject door = Obj("Door", null, new Vector3((width - 1) / 2f, 0, 2));
+		GameObject door = Obj("Door", null, new Vector3((width - 1) / 2f, 0, rows.Length + 1));
 		Obj("porta_v2", door).AddComponent<Animation>().AddClip(new AnimationClip { length = 2f }, "abrir");
 		Obj("light", door).AddComponent<MeshRenderer>();
 		for (int i = 1; i <= 2; i++) Obj("Torch", door).AddComponent<ParticleRenderer>();
@@ -79,7 +81,7 @@ public static partial class Scenes
 		GameObject bottomRight = Obj("Anchor Bottom Right", inGame.gameObject);
 		Button<RestartLevel>("RestartLevel", bottomRight, "Restart");
 		Obj("FPS", bottomRight).AddComponent<UILabel>().gameObject.AddComponent<FPS>();
-		Obj("Version", bottomRight).AddComponent<UILabel>().gameObject.AddComponent<Version>();
+		Label("Version", bottomRight, "v1.0").gameObject.AddComponent<Version>();
 		Obj("FullscreenButton", bottomRight).AddComponent<FullscreenButton>();
 		GameObject bottomLeft = Obj("Anchor Bottom Left", inGame.gameObject);
 		Button<UndoStep>("UndoButton", bottomLeft, "Undo");
@@ -108,7 +110,8 @@ public static partial class Scenes
 		pause.NavigationButtons = Obj("NavigationButtons", pause.gameObject);
 		ChangePanelButton("ResumeButton", pause.NavigationButtons, "Resume", inGame);
 		Button<RetryLose>("RetryLose", pause.NavigationButtons, "Retry");
-		Button<FailLevel>("FailLevel", pause.NavigationButtons, "Give up");
+		// Giving up opens the lose view (FailLevel itself only offers the full game).
+		Button<FailLevel>("FailLevel", pause.NavigationButtons, "Give up").gameObject.AddComponent<ChangePanel>().NextView = lose;
 		Button<GoToMenu>("GoToMenu", pause.NavigationButtons, "Menu");
 		pause.ShopButton = Button<BuyButton>("ShopButton", pause.gameObject, "Buy").gameObject;
 
@@ -129,9 +132,12 @@ public static partial class Scenes
 		win.Banner = Obj("Banner", win.gameObject);
 		win.HouseAdBanner = Button<URLButton>("HouseAdBanner", win.Banner, "More games");
 		win.Best = Label("Best", win.gameObject, "Best!").gameObject;
+		win.Best.transform.localScale = Vector3.zero;
 		win.Effect = Obj("Effect", win.gameObject);
 		win.Effect.AddComponent<UISprite>();
-		Wire(win.Effect.AddComponent<Rotate>()).RotationTimer = 4f;
+		Rotate spin = Wire(win.Effect.AddComponent<Rotate>());
+		spin.RotationTimer = 4f;
+		spin.Direction = 1;
 
 		lose.LoadingView = loading;
 		lose.GoToMenu = Button<GoToMenu>("GoToMenu", lose.gameObject, "Menu");
@@ -150,7 +156,12 @@ public static partial class Scenes
 		help.Key = key;
 		GameInfoController info = Obj("GameInfoController").AddComponent<GameInfoController>();
 		foreach (string icon in achievements.Select(a => a.IconUnlocked).Concat(RelicNames))
-			info.SpriteList.Add(Obj(icon, info.gameObject).AddComponent<UISprite>());
+		{
+			UISprite sprite = Obj(icon, info.gameObject).AddComponent<UISprite>();
+			sprite.spriteName = icon;
+			sprite.enabled = false;
+			info.SpriteList.Add(sprite);
+		}
 		Obj("Fade").AddComponent<UISlicedSprite>().enabled = false;
 		MakePopup();
 		MakeNotification();

@@ -32,6 +32,12 @@ public static partial class Scenes
 			button.gameObject.AddComponent<ChangePanel>().NextView = load;
 		}
 		Label("Loading", load.gameObject, "Loading...");
+		// The studio logo answers its sound and tint callbacks; FindComponent logs the colliders.
+		GameObject logo = Obj("StudioLogo");
+		logo.AddComponent<AudioSource>();
+		logo.AddComponent<MeshRenderer>();
+		logo.AddComponent<CallbackExample>();
+		Obj("FindComponent").AddComponent<FindComponent>();
 		Obj("NavigationController").AddComponent<NavigationController>().ViewList.AddRange(new GameView[] { language, load });
 	}
 
@@ -39,6 +45,7 @@ public static partial class Scenes
 	{
 		ConfigData();
 		MakeAchievement();
+		MakePromotions();
 		Host.Build(MenuObjects);
 	}
 
@@ -101,6 +108,8 @@ public static partial class Scenes
 		Go("Achievements", buttons, "Achievements", achievements);
 		Go("Movies", buttons, "Movies", movies);
 		Go("Language", buttons, "Language", language);
+		// Game Center is reached from the menu: the achievements view hides its own button.
+		Go("GameCenter", buttons, "Game Center", gameCenter);
 		main.ShopButton = Go("ShopButton", buttons, "Shop", shop).gameObject;
 		LogFlurryEvent shopEvent = main.ShopButton.AddComponent<LogFlurryEvent>();
 		shopEvent.EventName = "Shop";
@@ -116,6 +125,7 @@ public static partial class Scenes
 		social.AddComponent<PostOnSocialNetwork>();
 		Send("Twitter", social, social, "PostOnTwitter", "Twitter");
 		Send("Facebook", social, social, "PostOnFacebook", "Facebook");
+		Sprite("AdSpace", main.gameObject).gameObject.AddComponent<ResizeAdPortrait>();
 		main.TimeFrame = Obj("Time Frame", main.gameObject);
 		main.Frame = Sprite("Frame", main.TimeFrame).gameObject;
 		main.TimeLeft = Label("TimeLeft", main.TimeFrame);
@@ -128,7 +138,17 @@ public static partial class Scenes
 		select.NumberOfLevels = 20;
 		select.LoadCamera = loading;
 		select.transform.localPosition = new Vector3(640, 1241, 0);
+		select.gameObject.AddComponent<RepositionViewPortCamera>();
+		select.camera.orthographic = true;
+		select.camera.orthographicSize = 1f;
 		select.LevelCamera = DragCamera("Level Camera", levelRoot, AutoCamera.MARKERMANAGER_ID.MarkerPageManagerLevel);
+		// The dragged camera draws the pages in the view camera's screen between two marks.
+		UIViewport viewport = select.LevelCamera.AddComponent<UIViewport>();
+		viewport.sourceCamera = select.camera;
+		viewport.topLeft = Obj("ViewportTopLeft", select.gameObject).transform;
+		viewport.topLeft.localPosition = new Vector3(-480, 300, 0);
+		viewport.bottomRight = Obj("ViewportBottomRight", select.gameObject).transform;
+		viewport.bottomRight.localPosition = new Vector3(480, -300, 0);
 		select.PanelTable = Obj("Panel Table", levelRoot).AddComponent<UITable>();
 		select.PanelTable.transform.localPosition = new Vector3(0, 1601, 0);
 		select.MarkerPageList = Markers("MarkerPageManagerLevel", select.gameObject);
@@ -141,7 +161,7 @@ public static partial class Scenes
 
 		// Options.
 		UIPopupList controls = MenuButton<UIPopupList>("Controls", options.gameObject, "Controls");
-		controls.items.AddRange(new[] { "D-Pad Right", "D-Pad Left", "Swipe" });
+		controls.items.AddRange(new[] { "D-Pad Right", "D-Pad Left", "Swipe", "Click" });
 		controls.gameObject.AddComponent<ControlOptions>().ControlLabel = controls.GetComponentInChildren<UILabel>();
 		Obj("Controls Popup Menu", controls.gameObject);
 		foreach (string category in new[] { "Music", "SFX" })
@@ -211,6 +231,7 @@ public static partial class Scenes
 		Go("GameCenterButton", achievements.gameObject, "Game Center", gameCenter).gameObject.AddComponent<ShowOrHideObjs>().HideOnAndroid = true;
 
 		// Shop.
+		Sprite("Background", shop.gameObject, 1280, 720).gameObject.AddComponent<ResizeViewPortShop>();
 		Label("ShopItem", shop.gameObject, "Full game: every temple and the 24-hour mode");
 		MenuButton<BuyButton>("BuyButton", shop.gameObject, "Buy").ProductID = Config.SHOP_ITEM_ID.ITEM_1;
 		MenuButton<RestorePurchaseButton>("RestorePurchaseButton", shop.gameObject, "Restore purchases");
@@ -231,6 +252,9 @@ public static partial class Scenes
 		story.Ending = ending.camera;
 		story.GameOver = gameOver.camera;
 		foreach (GameView camera in new GameView[] { intro, introShaman, introMeteor, ending, gameOver }) Wire(camera);
+		// The 24-hour run's time on the ending (ShowTimeLabel shows it only in that mode).
+		ShowTimeLabel time = Label("TimeScore", ending.gameObject).gameObject.AddComponent<ShowTimeLabel>();
+		time.InfoText = Label("TimeScoreText", ending.gameObject, "Your time").gameObject;
 		Wire(story);
 
 		// Movies, language, Game Center, loading.
@@ -252,10 +276,16 @@ public static partial class Scenes
 		Send("OpenAchievements", gameCenter.gameObject, dashboard, "OpenAchievements", "Achievements");
 		Send("OpenLeaderboards", gameCenter.gameObject, dashboard, "OpenLeaderboards", "Leaderboards");
 		Send("SubmitScores", gameCenter.gameObject, dashboard, "SetScore", "Submit test scores");
+		// SetAchievement's test triggers, as SetLeaderboard's for the scores: this one adds 5 to an
+		// achievement of 1.
+		dashboard.AddComponent<SetAchievement>();
+		Send("TestAchievement", gameCenter.gameObject, dashboard, "SetAchievements3", "Test achievement");
 		Label("LoadingText", loading.gameObject, "Loading...");
 
 		MakePopup();
 		MakeNotification();
+		// Achievement hands each unlock to the scene's GameInfoController.
+		Obj("GameInfoController").AddComponent<GameInfoController>();
 		// Made last, so the views' own Start (StoryView's camera marks, ...) runs before its Start
 		// deactivates them all and opens the first.
 		Obj("NavigationController").AddComponent<NavigationController>().ViewList.AddRange(new GameView[]
@@ -343,6 +373,21 @@ public static partial class Scenes
 		return achievement;
 	}
 
+	/// <summary>The persistent EndGamePopupManager as its prefab sets it (filled once): the full game
+	/// offered on the third win and every second one after, on the second failure and every second
+	/// one after, from the first day.</summary>
+	public static void MakePromotions()
+	{
+		EndGamePopupManager promotions = EndGamePopupManager.Instance;
+		if (promotions.GameWinItems.Count > 0) return;
+		promotions.FirstSuccessPopup = 3;
+		promotions.IntervalSuccessPopup = 2;
+		promotions.FirstFailurePopup = 2;
+		promotions.IntervalFailurePopup = 2;
+		promotions.GameWinItems.Add(Config.SHOP_ITEM_ID.ITEM_1);
+		promotions.GameLoseItems.Add(Config.SHOP_ITEM_ID.ITEM_1);
+	}
+
 	/// <summary>Config's inspector data: credits (roles are localization keys), copyright key, links.</summary>
 	static void ConfigData()
 	{
@@ -380,7 +425,7 @@ public static partial class Scenes
 	{
 		T button = Button<T>(name, parent, text);
 		Caption(button);
-		Sprite("Background", button.gameObject);
+		Sprite("Background", button.gameObject).gameObject.AddComponent<SetColor>().ColorScheme = ColorConfig.COLOR.BUTTON_ENABLED;
 		button.gameObject.AddComponent<UIButtonColor>();
 		button.gameObject.AddComponent<UIButtonScale>();
 		button.gameObject.AddComponent<SetButtonEffects>();

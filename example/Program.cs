@@ -74,7 +74,8 @@ public static class Program
 			.Where(v => v.camera != null && v.camera.enabled).Select(v => v.name)));
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>().Where(Scenes.Visible))
 			text.AppendLine("   " + (label.name == "Label" ? label.transform.parent.name : label.name) + ": " + label.text.Replace("\n", " "));
-		string sprites = string.Join(", ", UnityEngine.Object.FindObjectsOfType(typeof(UISprite)).Cast<UISprite>().Where(Scenes.Visible).Select(s => s.name));
+		string sprites = string.Join(", ", UnityEngine.Object.FindObjectsOfType(typeof(UISprite)).Cast<UISprite>().Where(Scenes.Visible)
+			.GroupBy(s => s.name).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key));
 		if (sprites.Length > 0) text.AppendLine("   sprites: " + sprites);
 		string board = Scenes.Board();
 		if (board != null) text.Append(board);

@@ -103,7 +103,8 @@ public static partial class Scenes
 
 	public static bool Visible(UIWidget widget)
 	{
-		return widget.enabled && widget.alpha > 0 && (!(widget is UILabel label) || !string.IsNullOrWhiteSpace(label.text)) && Shown(widget.transform);
+		Vector3 scale = widget.transform.lossyScale;
+		return widget.enabled && widget.alpha > 0 && scale.x != 0 && scale.y != 0 && (!(widget is UILabel label) || !string.IsNullOrWhiteSpace(label.text)) && Shown(widget.transform);
 	}
 
 	/// <summary>Shown when the object is active, its panels are on and its view's camera is.</summary>
@@ -114,8 +115,8 @@ public static partial class Scenes
 			if (!t.gameObject.activeInHierarchy) return false;
 			UIPanel panel = t.GetComponent<UIPanel>();
 			if (panel != null && !panel.enabled) return false;
-			GameView view = t.GetComponent<GameView>();
-			if (view != null) return view.camera == null || view.camera.enabled;
+			Camera camera = t.GetComponent<Camera>();
+			if (camera != null) return camera.enabled;
 		}
 		return true;
 	}

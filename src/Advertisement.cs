@@ -50,23 +50,29 @@ public class Advertisement : MonoBehaviour
 	{
 	}
 	
+	/// <summary>
+	/// No ad network here: the banner is logged and its ad answers on the next frame through
+	/// ShowAdAndroid, as the network's message would, after the caller has subscribed.
+	/// </summary>
 	public void CreateBanner(eBANNER_POSITION ePosition)
 	{
-		bool bAppears = !m_bBannerActive;
+		if (!m_bBannerActive)
+			Debug.Log("Advertisement: banner " + ePosition);
 		m_bBannerActive = true;
 		m_bpCurrentPosition = ePosition;
-		IsShowingAd = true;
-		// Handlers of objects whose scene has gone are skipped.
-		if (bAppears && OnShowAd != null)
-			foreach (SimpleDelegate handler in OnShowAd.GetInvocationList())
-				if (handler.Target as Object != null)
-					handler();
+		if (!IsInvoking("ShowAdAndroid"))
+			Invoke("ShowAdAndroid", 0f);
 	}
 	
+	/// <summary>
+	/// IsShowingAd stays set: an ad has come, so MainMenuView stops asking for one every frame.
+	/// </summary>
 	public void DestroyBanner()
 	{
+		if (m_bBannerActive)
+			Debug.Log("Advertisement: banner removed");
 		m_bBannerActive = false;
-		IsShowingAd = false;
+		CancelInvoke("ShowAdAndroid");
 	}
 	
 	void Update()
@@ -79,5 +85,11 @@ public class Advertisement : MonoBehaviour
 	
 	public void ShowAdAndroid()
 	{
+		IsShowingAd = true;
+		// Handlers of objects whose scene has gone are skipped.
+		if (OnShowAd != null)
+			foreach (SimpleDelegate handler in OnShowAd.GetInvocationList())
+				if (handler.Target as Object != null)
+					handler();
 	}
 }

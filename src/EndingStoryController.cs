@@ -37,9 +37,10 @@ public class EndingStoryController : GameView {
   	public override void ActivateView()
   	{
 		base.ActivateView();
-		// Laser and broken meteor are hidden again on every activation, because a replay starts
-		// from the state the previous run left behind.
+		// The meteor is shown and the laser and broken meteor hidden again on every activation,
+		// because a replay starts from the state the previous run left behind.
 		Bright.active = true;
+		Meteor.active = true;
 		Laser.active = false;
 		MeteorDestoyed.active = false;
 		// Each step of the sequence is chained by iTween's oncomplete on this object: Shine, then

@@ -51,6 +51,9 @@ public class GameInfoController : MonoBehaviour {
 	
 	public void ShowNextPopup(){
 		Popup.Instance.OnButton2Click_LevelClearedPopup -= ShowNextPopup;
+		// Dismissed without sharing: the share handler goes too, or the next popup's Share posts
+		// this relic.
+		Popup.Instance.OnButton1Click_LevelClearedPopup -= CallPostOnFacebook;
 		m_bIsShowingRelic = false;
 		ShowInfo();
 	}
@@ -99,6 +102,9 @@ public class GameInfoController : MonoBehaviour {
 	}
 	
 	public void ShowNextAchievement(){
+		// Dismissed without sharing: the share handler goes too, or the next popup's Share posts
+		// twice.
+		Popup.Instance.OnButton1Click_LevelClearedPopup -= PostOnFacebook;
 		Achievements.RemoveAt(0);
 		if(Achievements.Count > 0){
 			ShowAchievements();

@@ -36,6 +36,10 @@ public class GameOverStoryController : GameView {
   	{
 		base.ActivateView();
 		EarthDestroyed.active = false;
+		// EndStory hid the meteor and Earth; a replay shows them again, or the meteor's tween
+		// never runs and the story never ends.
+		Meteor.active = true;
+		Earth.active = true;
 		// The camera takes 8 seconds and the meteor 10, both after a 1.5 second delay, so the
 		// camera settles 2 seconds before the impact.
 		iTween.MoveTo(this.gameObject, iTween.Hash("position", GameOverMoveTo, "delay", 1.5f, "time", 8.0f, "easetype", iTween.EaseType.easeInOutSine));

@@ -137,10 +137,18 @@ public class Level : MonoBehaviour {
 		Application.LoadLevel((int)ID + 1 + 2);
 	}
 	
+	/// <summary>
+	/// The failure is counted once the level is back, so a promotion shows on its Popup.
+	/// </summary>
 	public void RetryLevelLose()
 	{
-		EndGamePopupManager.Instance.FailurePopup();
 		LoadCurrentLevel();
+		Invoke("CountFailure", 0.1f);
+	}
+	
+	private void CountFailure()
+	{
+		EndGamePopupManager.Instance.FailurePopup();
 	}
 	
 	public void RetryLevelWin()

@@ -73,9 +73,10 @@ public class PauseView : GameView
         anchorGameOverButtons.gameObject.SetActiveRecursively(true);
         
         // If was HELPING, then needs to restart the movement
+        // (a moment later: a move made before the next view sets the game running would be lost)
         if(GameObject.Find("GameController").GetComponent<GameController>().isHelping)
         {
-            GameObject.Find("GameController").GetComponent<AutoResolution>().MovePlayer();
+            GameObject.Find("GameController").GetComponent<AutoResolution>().Invoke("MovePlayer", 0.2f);
         }
     }
     

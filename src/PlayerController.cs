@@ -55,6 +55,9 @@ public class PlayerController : MonoBehaviour {
             case "Swipe":
                 GetComponent<InputSwipe>().enabled = true;
                 break;
+            case "Click":
+                GetComponent<InputClick>().enabled = true;
+                break;
             case "D-Pad Left":
                 PlayerPrefs.SetString("Controls", "D-Pad Left");
                 GetComponent<InputDpad>().enabled = true;
@@ -215,7 +218,9 @@ public class PlayerController : MonoBehaviour {
                 // The last entry is the current pose, so the one before it is the target. At least
                 // two entries are required.
                 transform.position = PlayerPositionHistory[PlayerPositionHistory.Count - 2];
-				GameObject.Find("shaman").transform.rotation = PlayerRotationHistory[PlayerRotationHistory.Count - 2];
+				// A move records the facing before it turns the shaman, so the entry being removed
+				// holds the facing of the pose it returns to.
+				GameObject.Find("shaman").transform.rotation = PlayerRotationHistory[PlayerRotationHistory.Count - 1];
                 PlayerPositionHistory.RemoveAt(PlayerPositionHistory.Count - 1);
 				PlayerRotationHistory.RemoveAt(PlayerRotationHistory.Count - 1);
 				foreach(GameObject GO in GameObject.FindGameObjectsWithTag("Box")){

@@ -131,6 +131,12 @@ public class Popup : MonoBehaviour {
 			m_bIsNotifying = true;
 			// The guard means a second call while a popup is already showing does nothing.
 			Popup.active = true;
+			// A popup that waited in the queue was switched off, with its buttons, by the
+			// DismissPopup of the one before it.
+			Popup.GetComponent<UIPanel>().enabled = true;
+			foreach(Collider button in Popup.GetComponentsInChildren<Collider>()) {
+				button.enabled = true;
+			}
 		}
 	}
 	

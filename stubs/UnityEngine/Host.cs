@@ -38,7 +38,8 @@ namespace UnityEngine
 			public float Repeat;
 		}
 
-		/// <summary>Wipes the world, time, input, prefs, layers and the scene registry.</summary>
+		/// <summary>Wipes the world, time, input, prefs, layers and the scene registry, and seeds
+		/// Random the same way each time.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in s_objects) { go.m_destroyed = true; foreach (Component c in go.m_components) c.m_destroyed = true; }
@@ -53,12 +54,14 @@ namespace UnityEngine
 			s_pendingAsync = null;
 			QuitRequested = false;
 			InternetReachable = true;
+			Random.seed = 0;
 			Time.Reset();
 			Input.Reset();
 			Screen.Reset();
 			PlayerPrefs.Reset();
 			LayerMask.Reset();
 			Physics.Reset();
+			Social.ReportedScores.Clear();
 			Application.loadedLevel = -1;
 			Application.loadedLevelName = "";
 			Resetting?.Invoke();
