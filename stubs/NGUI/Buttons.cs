@@ -5,16 +5,11 @@ using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease }
+	public enum Trigger { OnClick, OnPress, OnRelease }
 
 	public GameObject target;
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
-
-	void OnHover(bool isOver)
-	{
-		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
-	}
 
 	void OnPress(bool isPressed)
 	{
@@ -45,7 +40,6 @@ public class UIButtonColor : MonoBehaviour
 	float mTime = -1f;
 	bool mHover, mPress;
 
-	void OnHover(bool isOver) { if (enabled) Set(mPress, isOver); }
 	void OnPress(bool isPressed) { if (enabled) Set(isPressed, mHover); }
 
 	// Tweens the widget on this object (or its first child widget) to pressed, hover, or back to the
@@ -86,7 +80,6 @@ public class UIButtonScale : MonoBehaviour
 	void Start() { Init(); }
 	void Init() { if (!mStarted) { mStarted = true; mScale = transform.localScale; } }
 
-	void OnHover(bool isOver) { if (enabled) { Init(); mHover = isOver; Apply(); } }
 	void OnPress(bool isPressed) { if (enabled) { Init(); mPress = isPressed; Apply(); } }
 
 	// Tweens this object's scale to its rest scale times the pressed or hover factor.

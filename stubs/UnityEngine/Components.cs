@@ -12,16 +12,12 @@ namespace UnityEngine
 	public class Material
 	{
 		readonly Dictionary<string, Color> m_colors = new Dictionary<string, Color>();
-		public string name = "";
-		public Texture mainTexture;
 
 		public Material() { }
-		public Material(Material source) { foreach (var p in source.m_colors) m_colors[p.Key] = p.Value; mainTexture = source.mainTexture; }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Color GetColor(string propertyName) { return m_colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
 		public void SetColor(string propertyName, Color color) { m_colors[propertyName] = color; }
-		public bool HasProperty(string propertyName) { return true; }
 	}
 
 	public class Renderer : Component
@@ -29,18 +25,15 @@ namespace UnityEngine
 		Material m_material;
 		public bool enabled = true;
 		public Material material { get { return m_material ?? (m_material = new Material()); } set { m_material = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class ParticleRenderer : Renderer { }
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 
 	public class TextAsset : Object
 	{
 		public string text = "";
-		public TextAsset() { }
 		public TextAsset(string text) { this.text = text; }
 	}
 
@@ -50,8 +43,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
-		public float depth;
-		public int cullingMask = -1;
 
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main
@@ -87,7 +78,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -110,8 +101,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> m_states = new List<AnimationState>();
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 
 		public AnimationState this[string name] { get { return m_states.FirstOrDefault(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return m_states.ToList().GetEnumerator(); }
@@ -120,9 +109,7 @@ namespace UnityEngine
 			m_states.RemoveAll(s => s.name == newName);
 			m_states.Add(new AnimationState { name = newName, length = clip.length, wrapMode = clip.wrapMode });
 		}
-		public int GetClipCount() { return m_states.Count; }
 
-		public bool Play() { return m_states.Count > 0 && Play(m_states[0].name); }
 		public bool Play(string animation)
 		{
 			AnimationState state = this[animation];
@@ -133,11 +120,7 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void Stop() { foreach (AnimationState s in m_states) s.enabled = false; }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-		public bool isPlaying { get { return m_states.Any(s => s.enabled); } }
 
 		void Update()
 		{
@@ -149,23 +132,17 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public AudioClip clip;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public static class GUI
 	{
 		/// <summary>True in the frame the host's click lands in the rect (GUI space: y from the top).</summary>
 		public static bool Button(Rect position, Texture image) { return Clicked(position); }
-		public static bool Button(Rect position, string text) { return Clicked(position); }
 		static bool Clicked(Rect r)
 		{
 			return Input.GetMouseButtonDown(0) && r.Contains(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));

@@ -16,16 +16,14 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
 		public static float realtimeSinceStartup;
-		public static float timeSinceLevelLoad { get { return time; } }
 		internal static void Reset() { time = 0; deltaTime = 0; frameCount = 0; realtimeSinceStartup = 0; }
 	}
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0
+		Escape,
+		A, D, S, W, Z,
+		UpArrow, DownArrow, RightArrow, LeftArrow
 	}
 
 	public static class Input
@@ -40,12 +38,8 @@ namespace UnityEngine
 
 		/// <summary>A key fed by the host is down for exactly one frame.</summary>
 		public static bool GetKeyDown(KeyCode key) { return s_keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_keys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && s_up; }
-		public static bool GetMouseButton(int button) { return button == 0 && s_held; }
-		public static bool anyKeyDown { get { return s_keys.Count > 0 || s_down; } }
 
 		internal static void NextFrame()
 		{
@@ -93,7 +87,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_values.Remove(key); Save(); }
 		public static void DeleteAll() { s_values.Clear(); Save(); }
 
 		static void Set(string key, object value) { s_values[key] = value; Save(); }
@@ -139,12 +132,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone;
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public static class Application
@@ -156,7 +148,6 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Host.s_pendingLoad = index; }
 		public static void LoadLevel(string name) { Host.s_pendingLoad = name; }
 		public static AsyncOperation LoadLevelAsync(int index) { return Async(index); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Async(name); }
 		static AsyncOperation Async(object scene)
 		{
 			Host.s_pendingLoad = scene;
@@ -179,7 +170,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Output(Convert.ToString(message, CultureInfo.InvariantCulture)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Host.Output("Warning: " + message); }
 		public static void LogError(object message) { Host.Output("Error: " + message); }
 	}
@@ -188,7 +178,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		static readonly List<string> s_names = new List<string>();
-		public int value;
 
 		public static int NameToLayer(string layerName)
 		{
@@ -198,8 +187,6 @@ namespace UnityEngine
 			if (!s_names.Contains(layerName)) s_names.Add(layerName);
 			return 8 + s_names.IndexOf(layerName);
 		}
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		internal static void Reset() { s_names.Clear(); }
 	}
 
@@ -215,6 +202,4 @@ namespace UnityEngine
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
 }

@@ -169,7 +169,6 @@ namespace UnityEngine
 			obj.m_pendingDestroy = true;
 			s_toDestroy.Add(obj);
 		}
-		internal static void DestroyLater(Object obj, float t) { s_destroyLater.Add(new KeyValuePair<float, Object>(Time.time + t, obj)); }
 
 		internal static void DestroyNow(Object obj)
 		{
