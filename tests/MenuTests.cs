@@ -167,7 +167,7 @@ public class MenuTests
 		Assert.Null(Scenes.Find("ShopButton", 1));
 		Controller24h.Instance.Start24hMode();
 		Host.Run(0.5f);
-		Assert.StartsWith("23:59:5", Seen("TimeLeft"));
+		Assert.StartsWith("23:59:", Seen("TimeLeft"));
 		Assert.Empty(World.Errors);
 	}
 

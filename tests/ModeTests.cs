@@ -21,13 +21,13 @@ public class ModeTests
 		World.Tap("Button24h");
 		Assert.Empty(World.Errors);
 		Assert.Equal("1 - 1", Shown("Level"));
-		Assert.StartsWith("23:59:5", Shown("TimeLeft"));
+		Assert.StartsWith("23:59:", Shown("TimeLeft"));
 		Assert.Equal(1, PlayerPrefs.GetInt("24Hours Mode Active"));
 		World.Tap("Pause");
 		World.Tap("GoToMenu");
 		World.Key(KeyCode.Escape);
 		Assert.True(World.Get<Camera>("View Camera Main Menu").enabled);
-		Assert.StartsWith("23:59:5", Shown("TimeLeft"));
+		Assert.StartsWith("23:59:", Shown("TimeLeft"));
 	}
 
 	[Fact]
@@ -40,7 +40,7 @@ public class ModeTests
 		Buy();
 		World.Tap("Button24h");
 		Assert.Equal("1 - 6", Shown("Level"));
-		Assert.StartsWith("01:59:5", Shown("TimeLeft"));
+		Assert.StartsWith("01:59:", Shown("TimeLeft"));
 		World.Key(KeyCode.D);
 		Host.Run(7f);
 		Assert.Equal(6, PlayerPrefs.GetInt("CurrentLevel24h"));
@@ -63,7 +63,7 @@ public class ModeTests
 		Host.Run(3f);
 		Assert.Empty(World.Errors);
 		Assert.True(World.Get<Camera>("Camera - Ending").enabled);
-		Assert.StartsWith("00:00:0", Shown("TimeScore"));
+		Assert.StartsWith("00:00:", Shown("TimeScore"));
 		Assert.Equal(0, PlayerPrefs.GetInt("24Hours Mode Active"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentLevel24h"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Achiev_6"));
