@@ -3,23 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Turns the back key and the application pause into events for the views.
 /// </summary>
-public class EventController : MonoBehaviour {
-	private static EventController instance = null;
-	public static EventController Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject newGameObj = new GameObject();
-				instance = newGameObj.AddComponent< EventController >();
-				newGameObj.name = "EventController";
-			}
-			
-			return instance;
-		}
-	}
-	
+public class EventController : Singleton<EventController> {
 	public delegate void SimpleDelegate();
 	
 	public event SimpleDelegate OnAndroidBackButton;
@@ -28,19 +12,6 @@ public class EventController : MonoBehaviour {
 	public bool CanPause = true;
 	// False while a loading popup is up, so the back key does nothing.
 	public bool Isworking = true;
-	
-	void Awake()
-	{
-		if (instance != null && instance != this)
-		{
-			Destroy(gameObject);
-		}
-		else
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
-	}
 	
 	void Update()
 	{

@@ -3,34 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Posts on Facebook; a post that goes out counts as the share that opens temple 2.
 /// </summary>
-public class FacebookSingleton : MonoBehaviour 
+public class FacebookSingleton : Singleton<FacebookSingleton>
 {
-	private static FacebookSingleton instance = null;
-	
-	public static FacebookSingleton Instance {
-		get{
-			if(instance == null)
-			{
-				var obj = new GameObject();
-				instance = obj.AddComponent<FacebookSingleton>();
-				obj.name = "FacebookSingleton";
-			}
-			return instance;
-		}
-	}
-	
-	private void Awake()
-	{
-		if(instance != null && instance != this)
-		{
-			Destroy(this.gameObject);
-		}else
-		{
-			instance = this;
-			DontDestroyOnLoad(this.gameObject);
-		}
-	}
-	
 	/// <summary>
 	/// Shares the game itself.
 	/// </summary>

@@ -3,39 +3,10 @@ using UnityEngine;
 /// <summary>
 /// The studio's own banner: links to its other games when a link is known.
 /// </summary>
-public class HouseAds : MonoBehaviour {
-	private static HouseAds instance = null;
-	public static HouseAds Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject newGameObj = new GameObject();
-				instance = newGameObj.AddComponent< HouseAds >();
-				newGameObj.name = "HouseAds";
-			}
-			
-			return instance;
-		}
-	}
-	
+public class HouseAds : Singleton<HouseAds> {
 	public bool ShowBanner;
 	
 	private string m_strLink;
-	
-	void Awake()
-	{
-		if (instance != null && instance != this)
-		{
-			Destroy(gameObject);
-		}
-		else
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
-	}
 	
 	void Start()
 	{

@@ -4,36 +4,15 @@ using System.Collections.Generic;
 /// <summary>
 /// Sends scores to Game Center's leaderboards.
 /// </summary>
-public class Leaderboard : MonoBehaviour {
-	private static Leaderboard instance = null;
-	public static Leaderboard Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject newGameObj = new GameObject();
-				instance = newGameObj.AddComponent< Leaderboard >();
-				newGameObj.name = "Leaderboard";
-			}
-			
-			return instance;
-		}
-	}
-	
+public class Leaderboard : Singleton<Leaderboard> {
 	public List<LeaderboardItem> Leaderboards;
 	
-	void Awake()
+	public override void Awake()
 	{
-		if (instance != null && instance != this)
+		base.Awake();
+		// Only the surviving instance fills its list.
+		if (instance == this)
 		{
-			Destroy(gameObject);
-		}
-		else
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-			
 			if (Leaderboards == null)
 			{
 				Leaderboards = new List<LeaderboardItem>();

@@ -5,23 +5,7 @@ using System.Collections.Generic;
 /// Keeps the level list with each level's progress, the level being played and the flags the menu
 /// scene reads when it opens after a level.
 /// </summary>
-public class Level : MonoBehaviour {
-	private static Level instance = null;
-	public static Level Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject newGameObj = new GameObject();
-				instance = newGameObj.AddComponent< Level >();
-				newGameObj.name = "Level";
-			}
-			
-			return instance;
-		}
-	}
-	
+public class Level : Singleton<Level> {
 	public enum eGAME_MODE
 	{
 		NORMAL,
@@ -46,17 +30,12 @@ public class Level : MonoBehaviour {
 		get { return LevelList[LevelList.Count - 1].ID; }
 	}
 	
-	void Awake()
+	public override void Awake()
 	{
-		if (instance != null && instance != this)
+		base.Awake();
+		// Only the surviving instance fills its list.
+		if (instance == this)
 		{
-			Destroy(gameObject);
-		}
-		else
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-			
 			if (LevelList == null)
 			{
 				LevelList = new List<LevelItem>();

@@ -4,39 +4,10 @@ using UnityEngine;
 /// Counts the steps and undos of the level being played and keeps each level's best. Saved per
 /// level: ID + "_Steps" (best steps, 0 for none) and ID + "_Undos" (fewest undos).
 /// </summary>
-public class ScoreController : MonoBehaviour {
-	private static ScoreController instance = null;
-	public static ScoreController Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject newGameObj = new GameObject();
-				instance = newGameObj.AddComponent< ScoreController >();
-				newGameObj.name = "ScoreController";
-			}
-			
-			return instance;
-		}
-	}
-	
+public class ScoreController : Singleton<ScoreController> {
 	public int Steps;
 	public int Undos;
 	public bool isHighscore;
-	
-	void Awake()
-	{
-		if (instance != null && instance != this)
-		{
-			Destroy(gameObject);
-		}
-		else
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
-	}
 	
 	public void IncreaseSteps()
 	{

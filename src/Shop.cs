@@ -4,36 +4,15 @@ using System.Collections.Generic;
 /// <summary>
 /// The shop's items; a bought item is saved as 1 under the PlayerPrefs key named after its ID.
 /// </summary>
-public class Shop : MonoBehaviour {
-	private static Shop instance = null;
-	public static Shop Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject newGameObj = new GameObject();
-				instance = newGameObj.AddComponent< Shop >();
-				newGameObj.name = "Shop";
-			}
-			
-			return instance;
-		}
-	}
-	
+public class Shop : Singleton<Shop> {
 	public List<ShopItem> ListItems;
 	
-	void Awake()
+	public override void Awake()
 	{
-		if (instance != null && instance != this)
+		base.Awake();
+		// Only the surviving instance fills its list.
+		if (instance == this)
 		{
-			Destroy(gameObject);
-		}
-		else
-		{
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-			
 			if (ListItems == null)
 			{
 				ListItems = new List<ShopItem>();
