@@ -32,7 +32,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>();
 		internal static Vector3 s_nextMouse;
 		internal static bool s_nextDown, s_nextUp;
-		static bool s_down, s_up, s_held;
+		static bool s_down, s_up;
 
 		public static Vector3 mousePosition;
 
@@ -49,11 +49,9 @@ namespace UnityEngine
 			s_down = s_nextDown;
 			s_up = s_nextUp;
 			if (s_down || s_up) mousePosition = s_nextMouse;
-			if (s_down) s_held = true;
-			if (s_up) s_held = false;
 			s_nextDown = s_nextUp = false;
 		}
-		internal static void Reset() { s_nextKeys.Clear(); s_keys.Clear(); s_nextDown = s_nextUp = s_down = s_up = s_held = false; mousePosition = Vector3.zero; }
+		internal static void Reset() { s_nextKeys.Clear(); s_keys.Clear(); s_nextDown = s_nextUp = s_down = s_up = false; mousePosition = Vector3.zero; }
 	}
 
 	public static class SleepTimeout
@@ -142,7 +140,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel = -1;
-		public static string loadedLevelName = "";
 
 		/// <summary>The level loads at the end of the frame, as in Unity.</summary>
 		public static void LoadLevel(int index) { Host.s_pendingLoad = index; }

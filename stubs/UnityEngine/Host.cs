@@ -63,7 +63,6 @@ namespace UnityEngine
 			Physics.Reset();
 			Social.ReportedScores.Clear();
 			Application.loadedLevel = -1;
-			Application.loadedLevelName = "";
 			Resetting?.Invoke();
 		}
 
@@ -91,7 +90,6 @@ namespace UnityEngine
 			foreach (GameObject go in s_objects.ToArray())
 				if (ReferenceEquals(go.transform.parent, null) && !go.m_keepOnLoad && !go.m_prefab) DestroyNow(go);
 			Application.loadedLevel = index;
-			Application.loadedLevelName = entry.Key;
 			entry.Value();
 		}
 
@@ -313,11 +311,7 @@ namespace UnityEngine
 			{
 				object result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value });
 				if (result is IEnumerator routine && target is MonoBehaviour mb && mb.gameObject.activeInHierarchy)
-				{
-					var c = new Coroutine(mb, routine, name);
-					mb.m_coroutines.Add(c);
-					c.Step();
-				}
+					mb.Begin(routine);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 			return true;

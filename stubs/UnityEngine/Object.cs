@@ -215,19 +215,12 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal readonly MonoBehaviour m_owner;
-		internal readonly string m_methodName;
 		internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		internal object m_waitFor;
 		internal float m_resumeAt;
 		internal bool m_done;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
-		{
-			m_owner = owner;
-			m_methodName = methodName;
-			m_stack.Push(routine);
-		}
+		internal Coroutine(IEnumerator routine) { m_stack.Push(routine); }
 
 		/// <summary>True when the thing it waits for is over; then the routine moves to its next yield.</summary>
 		internal bool Ready()
@@ -269,18 +262,18 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Host.FindMethod(GetType(), methodName, value);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return Start(routine, methodName);
+			return Begin(routine);
 		}
-		Coroutine Start(IEnumerator routine, string methodName)
+		internal Coroutine Begin(IEnumerator routine)
 		{
-			var c = new Coroutine(this, routine, methodName);
+			var c = new Coroutine(routine);
 			if (!gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); c.m_done = true; return c; }
 			m_coroutines.Add(c);
 			c.Step();
