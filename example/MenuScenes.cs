@@ -75,7 +75,7 @@ public static partial class Scenes
 		movies.PreviousView = language.PreviousView = gameCenter.PreviousView = main;
 
 		// Title intro: texts fade in from clear; touch to start is tappable once EnableInput runs.
-		start.TouchToStartButton = Go("TouchToStartButton", start.gameObject, "Touch to start", main).gameObject;
+		start.TouchToStartButton = Go("TouchToStartButton", start.gameObject, "Touch to start", story).gameObject;
 		start.TouchToStartButton.collider.enabled = false;
 		start.touch = start.TouchToStartButton.GetComponentInChildren<UILabel>();
 		start.SelectLevel = select;

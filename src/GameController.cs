@@ -249,6 +249,7 @@ public class GameController : MonoBehaviour {
 
 	void AnimateDoor() {
 		iTween.ColorTo(GameObject.Find("GlowDoor6"), iTween.Hash("r", 0.65f, "g", 0.88f, "b", 1f, "a", 0f, "delay", 1f, "time", 0.4f));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", new Color(0.65f, 0.88f, 1f, 0f), "to", new Color(0.65f, 0.88f, 1f, 0.5f), "time", 1f, "onupdate", "updateFromValue"));
 		foreach(AnimationState state in GameObject.Find("Door").transform.FindChild("porta_v2").animation){
 			state.speed = 2;
 		}

@@ -95,9 +95,9 @@ public class PlatformLightEffect : MonoBehaviour {
         // again.
         if(!transform.parent.GetComponent<GoalController>().isColliding)
         {
-            // Exact float comparison: any alpha other than 0.2 fades, including a tween caught
-            // mid-way.
-            if(renderer.material.GetColor("_TintColor").a == 0.2f)
+            // Exact float comparison on the colour the ColorTo tweens set: any alpha other than
+            // 0.2 fades, including a tween caught mid-way.
+            if(renderer.material.color.a == 0.2f)
             {
                 iTween.ColorTo
                 (

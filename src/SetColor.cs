@@ -6,6 +6,7 @@ public class SetColor : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
+		GetComponent<UIWidget>().color = ColorConfig.Instance.getColor( ColorScheme );
 	}
 	
 	/// <summary>

@@ -220,11 +220,14 @@ public class LevelTests
 		Assert.Equal(1, PlayerPrefs.GetInt("LEVEL_1_1_Steps"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LEVEL_1_2Available"));
 		Assert.False(Shown("Steps"));
+		Assert.DoesNotContain(Object.FindObjectsOfType(typeof(ParticleRenderer)).Cast<ParticleRenderer>(), t => t.renderer.enabled);
 		Host.Run(3.2f);
 		Assert.Equal(0.5f, GameObject.Find("GlowDoor1").renderer.material.color.a, 3);
 		Assert.True(GameObject.Find("porta_v2").animation.IsPlaying("abrir"));
 		Host.Run(2f);
 		Assert.Equal(GameObject.Find("CameraMoveTo").transform.position, GameObject.Find("Main Camera").transform.position);
+		Assert.Equal(new Color(0.65f, 0.88f, 1f, 0.5f), GameObject.Find("light").renderer.material.color);
+		Assert.True(Object.FindObjectsOfType(typeof(ParticleRenderer)).Cast<ParticleRenderer>().All(t => t.renderer.enabled));
 		Assert.False(WinViewOpen);
 		Host.Run(0.5f);
 		Assert.True(WinViewOpen);
@@ -430,7 +433,9 @@ public class LevelTests
 			Assert.True(tint.r >= 1f && tint.r <= 1.1f && tint != Color.white);
 		}
 		Host.Run(1f);
-		Assert.Equal(0.2f, GameObject.Find("Light").renderer.material.color.a, 3);
+		Renderer light = GameObject.Find("Light").renderer;
+		Assert.Equal(0.2f, light.material.color.a, 3);
+		Assert.Contains(Enumerable.Range(0, 100).Select(i => { Host.Run(0.1f); return light.material.color.a; }), a => a == 0.5f);
 
 		World.Key(KeyCode.D);
 		Host.Run(8f);

@@ -7,14 +7,6 @@ using Xunit;
 /// example's scenes 0 and 1.</summary>
 public class MenuTests
 {
-	/// <summary>The menu scene, past the title intro's touch to start.</summary>
-	static void Menu()
-	{
-		World.Load(1);
-		Host.Run(0.5f);
-		World.Tap("TouchToStartButton");
-	}
-
 	/// <summary>The views whose camera is on, as the start prints them.</summary>
 	static string[] Views()
 	{
@@ -77,6 +69,7 @@ public class MenuTests
 		Assert.Equal("Cancelar", Get("Cancel"));
 		Host.Run(0.5f);
 		World.Tap("TouchToStartButton");
+		Host.Run(33f);
 		World.Tap("Language");
 		Assert.True(World.Get<UISprite>("CheckPortuguese").alpha > 0f);
 		Assert.Equal(0f, World.Get<UISprite>("CheckEnglish").alpha);
@@ -114,7 +107,7 @@ public class MenuTests
 	public void M3_EachViewsBackGoesToTheMainMenu()
 	{
 		World.Start();
-		Menu();
+		World.MainMenu();
 		foreach (string button in new[] { "ButtonPlay", "Options", "Credits", "Achievements", "ShopButton", "Movies", "Language", "GameCenter" })
 		{
 			World.Tap(button);
@@ -126,7 +119,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_TheTitleIntroPlaysItsTextsAndSkipsToTheMainMenu()
+	public void M4_TheTitleIntroPlaysItsTextsAndSkipsToTheIntroStory()
 	{
 		World.Start();
 		World.Load(1);
@@ -138,10 +131,10 @@ public class MenuTests
 		Host.Run(8f);
 		Assert.True(start.Title.activeSelf);
 		Host.Run(64f);
-		Assert.Equal(new[] { "View Camera Main Menu" }, Views());
+		Assert.Equal(new[] { "View Camera Story", "Camera - Intro" }, Views());
 
 		// Left before its end, the intro no longer changes the view.
-		Menu();
+		World.MainMenu();
 		World.Tap("Options");
 		Host.Run(75f);
 		Assert.Equal(new[] { "View Camera Options" }, Views());
@@ -152,7 +145,7 @@ public class MenuTests
 	public void M5_MainMenuDropsTheTitleShowsTheBannerAndHidesTheShopOnceBought()
 	{
 		World.Start();
-		Menu();
+		World.MainMenu();
 		MainMenuView main = World.Get<MainMenuView>("View Camera Main Menu");
 		Assert.NotEqual(Vector3.zero, main.Title.transform.localPosition);
 		Host.Run(1f);
@@ -177,7 +170,7 @@ public class MenuTests
 		World.Start();
 		PlayerPrefs.SetInt("LEVEL_2_1Available", 1);
 		PlayerPrefs.SetInt("LEVEL_3_1Available", 1);
-		Menu();
+		World.MainMenu();
 		World.Tap("ButtonPlay");
 		Transform[][] pages = Pages(World.Get<SelectLevelView>("View Camera Select Level").PanelTable);
 		UICamera.Tap(pages[0][1].gameObject);
@@ -201,7 +194,7 @@ public class MenuTests
 	public void M6_LevelSelectPagesEndShortMarkersFollowThePageAndArrowKeysPage()
 	{
 		World.Start();
-		Menu();
+		World.MainMenu();
 		SelectLevelView select = World.Get<SelectLevelView>("View Camera Select Level");
 		select.NumberOfLevels = 30;
 		Level.Instance.CurrentLevel = Config.LEVEL_ID.LEVEL_3_1;
@@ -232,7 +225,7 @@ public class MenuTests
 		PlayerPrefs.SetInt("LEVEL_1_2Available", 1);
 		PlayerPrefs.SetInt("LEVEL_1_2_Stars", 1);
 		PlayerPrefs.SetInt("LEVEL_1_2_Undos", 2);
-		Menu();
+		World.MainMenu();
 		World.Tap("ButtonPlay");
 		LevelButtonInfo[] buttons = Pages(World.Get<SelectLevelView>("View Camera Select Level").PanelTable)[0]
 			.Select(b => b.GetComponent<LevelButtonInfo>()).ToArray();
@@ -251,7 +244,7 @@ public class MenuTests
 		World.Start();
 		PlayerPrefs.SetInt("Achiev_1", 2);
 		PlayerPrefs.SetInt("Achiev_2", 100);
-		Menu();
+		World.MainMenu();
 		World.Tap("Achievements");
 		Transform[] buttons = Pages(World.Get<AchievementView>("View Camera Achievements").PanelTable).SelectMany(p => p).ToArray();
 		Assert.Equal("40%", buttons[0].Find("Label").GetComponent<UILabel>().text);
@@ -269,7 +262,7 @@ public class MenuTests
 	public void M7_AchievementPagesEndShortAndAreBuiltOncePerVisit()
 	{
 		World.Start();
-		Menu();
+		World.MainMenu();
 		AchievementView view = World.Get<AchievementView>("View Camera Achievements");
 		view.NumberOfAchievements = 3;
 		World.Tap("Achievements");
@@ -285,7 +278,7 @@ public class MenuTests
 	public void M8_CreditsListRolesAndNamesFadeInTheLogoAndScrollUntilPressed()
 	{
 		World.Start();
-		Menu();
+		World.MainMenu();
 		World.Tap("Credits");
 		CreditsView credits = World.Get<CreditsView>("View Camera Credits");
 		System.Func<string[]> shown = () => Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>().Where(Scenes.Visible).Select(l => l.text).ToArray();
@@ -317,7 +310,7 @@ public class MenuTests
 	public void M9_OptionsSaveTheControlsAndVolumesAndTheLevelUsesThem()
 	{
 		World.Start();
-		Menu();
+		World.MainMenu();
 		World.Tap("Options");
 		World.Tap("Controls");
 		World.Tap("Swipe");
@@ -353,7 +346,7 @@ public class MenuTests
 		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
 		PlayerPrefs.SetInt("MusicMute", 1);
 		PlayerPrefs.SetFloat("SFXVolume", 0.3f);
-		Menu();
+		World.MainMenu();
 		World.Tap("Options");
 		Assert.Equal(Get("Controls") + " D-Pad Left", Seen("Controls"));
 		Assert.Equal(new[] { "0", "30" }, new[] { "MusicVolume", "SFXVolume" }.Select(Seen));
@@ -373,7 +366,7 @@ public class MenuTests
 		PlayerPrefs.SetInt("LEVEL_1_1_Stars", 3);
 		PlayerPrefs.SetInt("LEVEL_1_1_Steps", 12);
 		PlayerPrefs.SetInt("TotalOfStars", 3);
-		Menu();
+		World.MainMenu();
 		World.Tap("Options");
 		World.Tap("Reset");
 		World.Tap("PopupYes");
@@ -393,7 +386,7 @@ public class MenuTests
 	{
 		World.Start();
 		PlayerPrefs.SetInt("LEVEL_1_2Available", 1);
-		Menu();
+		World.MainMenu();
 		World.Tap("Options");
 		World.Tap("Reset");
 		World.Tap("PopupNo");
@@ -430,23 +423,30 @@ public class MenuTests
 	public void M11_EachStoryChainReachesItsEndAndReturnsToWhereItWasWatchedFrom()
 	{
 		World.Start();
-		Level.Instance.GameOver = true;
 		World.Load(1);
-		Assert.Equal(new[] { "View Camera Story", "Camera - Game Over" }, Views());
-		Host.Run(16f);
-		Assert.Equal(new[] { "View Camera Main Menu" }, Views());
-		PlayerPrefs.SetInt("INTRO MOVIE", 1);
-		World.Tap("Movies");
-		World.Tap("GameOverMovie");
-		Host.Run(16f);
-		Assert.Equal(new[] { "View Camera Movies" }, Views());
-		World.Tap("IntroMovie");
-		Assert.Contains("Camera - Intro", Views());
+		Host.Run(0.5f);
+		World.Tap("TouchToStartButton");
+		Assert.Equal(new[] { "View Camera Story", "Camera - Intro" }, Views());
 		Host.Run(12f);
 		Assert.Contains("Camera - Intro Shaman", Views());
 		Host.Run(14f);
 		Assert.Contains("Camera - Intro Meteor", Views());
 		Host.Run(12f);
+		Assert.Equal(new[] { "View Camera Main Menu" }, Views());
+		World.Tap("Movies");
+		World.Tap("IntroMovie");
+		Assert.Contains("Camera - Intro", Views());
+		Host.Run(38f);
+		Assert.Equal(new[] { "View Camera Movies" }, Views());
+
+		Level.Instance.GameOver = true;
+		World.Load(1);
+		Assert.Equal(new[] { "View Camera Story", "Camera - Game Over" }, Views());
+		Host.Run(16f);
+		Assert.Equal(new[] { "View Camera Main Menu" }, Views());
+		World.Tap("Movies");
+		World.Tap("GameOverMovie");
+		Host.Run(16f);
 		Assert.Equal(new[] { "View Camera Movies" }, Views());
 		Assert.Empty(World.Errors);
 	}
@@ -456,11 +456,12 @@ public class MenuTests
 	{
 		World.Start();
 		Host.SetScreen(1024, 768);
-		Menu();
+		World.MainMenu();
 		ColorConfig colors = ColorConfig.Instance;
 		UIButtonColor play = World.Get<UIButtonColor>("ButtonPlay");
 		Assert.Equal(new[] { colors.ButtonEnabledColor, colors.ButtonPressedColor }, new[] { play.hover, play.pressed });
 		Assert.Equal(colors.ButtonPressedScale, World.Get<UIButtonScale>("ButtonPlay").pressed);
+		Assert.Equal(colors.ButtonEnabledColor, play.transform.Find("Background").GetComponent<UISprite>().color);
 		Assert.Equal(colors.DarkTextColor, World.Get<UIPopupList>("Controls").textColor);
 		Vector3 ad = World.Get<UISprite>("AdSpace").transform.localScale;
 		Assert.Equal(new[] { 1365.33f, 213.33f }, new[] { ad.x, ad.y }.Select(v => (float)System.Math.Round(v, 2)));

@@ -13,7 +13,7 @@ public class ModeTests
 	public void M13_TheBought24HourModeCountsADayDownInTheLevelAndTheMenu()
 	{
 		World.Start();
-		MainMenu();
+		World.MainMenu();
 		Assert.Null(Shown("TimeLeft"));
 		World.Tap("Button24h");
 		Assert.True(World.Get<Camera>("View Camera Shop").enabled);
@@ -35,7 +35,7 @@ public class ModeTests
 	{
 		World.Start();
 		Stored24h(5, TimeSpan.FromHours(2));
-		MainMenu();
+		World.MainMenu();
 		World.Tap("ShopButton");
 		Buy();
 		World.Tap("Button24h");
@@ -54,7 +54,7 @@ public class ModeTests
 	{
 		World.Start();
 		Stored24h(99, TimeSpan.FromSeconds(30));
-		MainMenu();
+		World.MainMenu();
 		World.Tap("ShopButton");
 		Buy();
 		World.Tap("Button24h");
@@ -76,7 +76,7 @@ public class ModeTests
 	{
 		World.Start();
 		Stored24h(0, TimeSpan.FromHours(2));
-		MainMenu();
+		World.MainMenu();
 		World.Tap("ShopButton");
 		Buy();
 		World.Tap("Button24h");
@@ -111,7 +111,7 @@ public class ModeTests
 	public void Achievements_ProgressStopsAtTotalAndAnUnlockIsNotifiedOnce()
 	{
 		World.Start();
-		MainMenu();
+		World.MainMenu();
 		World.Tap("GameCenter");
 		World.Tap("TestAchievement");
 		Assert.Equal(1, PlayerPrefs.GetInt("Achiev_3"));
@@ -128,7 +128,7 @@ public class ModeTests
 	public void M15_QueuedPopupsShowOneAtATimeAndEachButtonDismissesAndAnswers()
 	{
 		World.Start();
-		MainMenu();
+		World.MainMenu();
 		World.Tap("ShopButton");
 		World.Tap("BuyButton");
 		World.Key(KeyCode.Escape);
@@ -163,7 +163,9 @@ public class ModeTests
 		World.Tap("PopupLevelCleared1");
 		Assert.Empty(World.Errors);
 		Assert.Null(Shown("Content"));
-		Assert.Contains("https://example.com/relic2", Assert.Single(FacebookService.Posts));
+		string post = Assert.Single(FacebookService.Posts);
+		Assert.Contains("https://example.com/relic2", post);
+		Assert.Contains("I found a lost relic: Feathered Staff.", post);
 	}
 
 	[Fact]
@@ -208,14 +210,6 @@ public class ModeTests
 	}
 
 	// ---- helpers ----
-
-	/// <summary>The menu scene, past the title to the main menu.</summary>
-	static void MainMenu()
-	{
-		World.Load(1);
-		Host.Run(1f);
-		World.Tap("TouchToStartButton");
-	}
 
 	/// <summary>In the shop: the store marked paid for the product Shop asks for, Buy, OK, back.</summary>
 	static void Buy()

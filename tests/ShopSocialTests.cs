@@ -10,10 +10,7 @@ public class ShopSocialTests
 	{
 		World.Start();
 		Host.SetScreen(width, height);
-		World.Load(1);
-		Host.Run(1f);
-		World.Tap("TouchToStartButton");
-		Host.Run(2f);
+		World.MainMenu();
 	}
 
 	/// <summary>The text of the popup's label the player sees ("Title" or "Text"), null when none shows.</summary>

@@ -26,6 +26,15 @@ public static class World
 		Host.Run(0.5f);
 	}
 
+	/// <summary>The menu scene from its title: touch to start, then the intro story to the main menu.</summary>
+	public static void MainMenu()
+	{
+		Load(1);
+		Host.Run(0.5f);
+		Tap("TouchToStartButton");
+		Host.Run(33f);
+	}
+
 	/// <summary>Plays a level from a map, as a level button does.</summary>
 	public static void Play(Config.LEVEL_ID id, string map)
 	{
