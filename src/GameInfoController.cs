@@ -63,14 +63,12 @@ public class GameInfoController : MonoBehaviour {
 		int AchievIconID = 0;
 		int AchievNameID = 0;
 		// Both indices come from the sprite position, so the name key is "Achiev" plus sprite
-		// index plus one. With several matches the last sprite in SpriteList wins, not
-		// Achievements[0].
+		// index plus one. The popup shows Achievements[0], the entry that Share and Dismiss
+		// act on.
 		for(int i = 0; i < SpriteList.Count; i++){
-			for(int j = 0; j < Achievements.Count; j++){
-				if(Achievements[j] == SpriteList[i].name){
-					AchievIconID = i;
-					AchievNameID = i;
-				}
+			if(Achievements[0] == SpriteList[i].name){
+				AchievIconID = i;
+				AchievNameID = i;
 			}
 		}
 		Popup.Instance.CreatePopup(SpriteList[AchievIconID], 

@@ -58,8 +58,11 @@ public class LevelButtonInfo : MonoBehaviour
 				
 			}
 		}
-		// Stars are only switched on here, so each button relies on its star sprites starting
-		// disabled. Counts outside 1 to 3 show none.
+		// All stars go off first, so a pooled button reused after a reset keeps no old stars.
+		// Counts outside 1 to 3 show none.
+		Star1LevelSelect.GetComponent<UISprite>().enabled = false;
+		Star2LevelSelect.GetComponent<UISprite>().enabled = false;
+		Star3LevelSelect.GetComponent<UISprite>().enabled = false;
 		if (NumberOfStarsLevelSelect == 1)
 		{
 			Star1LevelSelect.GetComponent<UISprite>().enabled = true;

@@ -367,6 +367,10 @@ public class MenuTests
 		PlayerPrefs.SetInt("LEVEL_1_1_Steps", 12);
 		PlayerPrefs.SetInt("TotalOfStars", 3);
 		World.MainMenu();
+		World.Tap("ButtonPlay");
+		LevelButtonInfo first = Pages(World.Get<SelectLevelView>("View Camera Select Level").PanelTable)[0][0].GetComponent<LevelButtonInfo>();
+		Assert.True(first.Star1LevelSelect.GetComponent<UISprite>().enabled);
+		World.Key(KeyCode.Escape);
 		World.Tap("Options");
 		World.Tap("Reset");
 		World.Tap("PopupYes");
@@ -376,7 +380,7 @@ public class MenuTests
 		World.Key(KeyCode.Escape);
 		World.Tap("ButtonPlay");
 		LevelButtonInfo[] buttons = Pages(World.Get<SelectLevelView>("View Camera Select Level").PanelTable)[0].Select(b => b.GetComponent<LevelButtonInfo>()).ToArray();
-		Assert.False(buttons[0].Star1LevelSelect.GetComponent<UISprite>().enabled);
+		Assert.DoesNotContain(buttons, b => b.Star1LevelSelect.GetComponent<UISprite>().enabled);
 		Assert.True(buttons[1].Unavaliable.activeSelf);
 		Assert.Empty(World.Errors);
 	}

@@ -187,26 +187,24 @@ public class ModeTests
 	[Fact]
 	public void WinView_ShowsTheRelicThenEachAchievementAndSharesOnlyTheOneShown()
 	{
-		Play(Config.LEVEL_ID.LEVEL_1_1, RelicMap, () => { PlayerPrefs.SetInt("Achiev_10", 999); PlayerPrefs.SetInt("Achiev_1", 4); });
+		Play(Config.LEVEL_ID.LEVEL_1_1, RelicMap, () => { PlayerPrefs.SetInt("Achiev_10", 998); PlayerPrefs.SetInt("Achiev_1", 4); });
 		World.Key(KeyCode.D);
-		Assert.Equal("Achievement unlocked: Keep Walking", Shown("NotificationText"));
-		Assert.Equal(1, Notifications());
-		Host.Run(4f);
 		Assert.Equal("Achievement unlocked: Treasure Hunter", Shown("NotificationText"));
-		Assert.Equal(2, Notifications());
 		World.Key(KeyCode.D);
+		Assert.Equal(1000, PlayerPrefs.GetInt("Achiev_10"));
 		World.Key(KeyCode.D);
 		Host.Run(7f);
 		Assert.Equal("You found a relic!", Shown("Content"));
 		World.Tap("PopupLevelCleared2");
+		Assert.Equal("Treasure Hunter unlocked!", Shown("Content"));
+		Assert.Equal("Achievement1", Visible<UISprite>("Sprite").spriteName);
+		World.Tap("PopupLevelCleared2");
 		Assert.Equal("Keep Walking unlocked!", Shown("Content"));
 		Assert.Equal("Achievement10", Visible<UISprite>("Sprite").spriteName);
-		World.Tap("PopupLevelCleared2");
-		Assert.Equal("Treasure Hunter unlocked!", Shown("Content"));
 		World.Tap("PopupLevelCleared1");
 		Assert.Empty(World.Errors);
 		Assert.Null(Shown("Content"));
-		Assert.Contains("https://example.com/achievements/1 ", Assert.Single(FacebookService.Posts));
+		Assert.Contains("https://example.com/achievements/10 ", Assert.Single(FacebookService.Posts));
 	}
 
 	// ---- helpers ----
