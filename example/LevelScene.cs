@@ -95,6 +95,7 @@ public static partial class Scenes
 		counter.Frame = Obj("Frame", timeFrame);
 		counter.Frame.AddComponent<UISlicedSprite>();
 		counter.TimeLeft = Label("TimeLeft", timeFrame);
+		counter.RedColor = Color.red;
 
 		FirstTutorial tutorial = Wire(Obj("FirstTutorial", null, tag: "TutorialCam").AddComponent<FirstTutorial>());
 		tutorial.gameObject.AddComponent<Camera>();
@@ -135,7 +136,8 @@ public static partial class Scenes
 		win.Best.transform.localScale = Vector3.zero;
 		win.Effect = Obj("Effect", win.gameObject);
 		win.Effect.AddComponent<UISprite>();
-		Rotate spin = Wire(win.Effect.AddComponent<Rotate>());
+		Rotate spin = win.Effect.AddComponent<Rotate>();
+		spin.Camada = win.Effect;
 		spin.RotationTimer = 4f;
 		spin.Direction = 1;
 

@@ -82,7 +82,8 @@ public static partial class Scenes
 		start.Text1 = Label("Text1", start.gameObject, "Long ago, the shamans sealed their temples with stone.");
 		start.Text2 = Label("Text2", start.gameObject, "Now a meteor falls towards the Earth, and only the temples' power can stop it.");
 		start.Text3 = Label("Text3", start.gameObject, "Push the stones, open the temples, save the world.");
-		foreach (UILabel text in new[] { start.Text1, start.Text2, start.Text3 }) text.alpha = 0f;
+		// Text2 starts opaque: ShowText2 only scrolls it, and ShowText3 fades it from opaque black.
+		foreach (UILabel text in new[] { start.Text1, start.Text3 }) text.alpha = 0f;
 		start.Logo = Sprite("Logo", start.gameObject).gameObject;
 		start.TitleCamada2 = Spin("TitleCamada2", start.gameObject);
 		start.Fade = Sprite("Fade", start.gameObject);

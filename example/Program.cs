@@ -23,18 +23,32 @@ public static class Program
 			float seconds = 0.5f;
 			switch (words[0])
 			{
-				case "w": case "up": Host.PressKey(KeyCode.W); break;
-				case "a": case "left": Host.PressKey(KeyCode.A); break;
-				case "s": case "down": Host.PressKey(KeyCode.S); break;
-				case "d": case "right": Host.PressKey(KeyCode.D); break;
+				case "w": Host.PressKey(KeyCode.W); break;
+				case "a": Host.PressKey(KeyCode.A); break;
+				case "s": Host.PressKey(KeyCode.S); break;
+				case "d": Host.PressKey(KeyCode.D); break;
+				case "up": Host.PressKey(KeyCode.UpArrow); break;
+				case "left": Host.PressKey(KeyCode.LeftArrow); break;
+				case "down": Host.PressKey(KeyCode.DownArrow); break;
+				case "right": Host.PressKey(KeyCode.RightArrow); break;
 				case "z": Host.PressKey(KeyCode.Z); break;
 				case "back": Host.PressKey(KeyCode.Escape); break;
+				case "pause": Host.Pause(true); Host.Pause(false); break;
+				case "send":
+					GameObject receiver = words.Length < 3 ? null : GameObject.Find(words[1]);
+					if (receiver == null) { Console.WriteLine("no active object named " + (words.Length < 2 ? "" : words[1])); continue; }
+					receiver.SendMessage(words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
+					break;
 				case "wait": seconds = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture); break;
 				case "tap":
 					if (words.Length < 3 || !int.TryParse(words[words.Length - 1], out int n)) n = 0;
 					string name = string.Join(" ", words.Skip(1).Take(words.Length - (n > 0 ? 2 : 1)));
 					GameObject target = Scenes.Find(name, Math.Max(n, 1));
 					if (target == null) { Console.WriteLine("no active object named " + name); continue; }
+					// A popup's full-screen collider, while on, is in front of all but the popup's own buttons.
+					Popup popup = Popup.Instance;
+					if (popup != null && popup.collider.enabled && !popup.GetComponentsInChildren<Transform>().Contains(target.transform))
+					{ Console.WriteLine("the popup is in front: the tap on " + name + " reaches nothing"); continue; }
 					if (!OnBoard(target) || Camera.main == null) UICamera.Tap(target);
 					else Touch(target.transform.position, target.transform.position);
 					break;
@@ -44,7 +58,7 @@ public static class Program
 					Vector3 to = words.Length < 2 ? Vector3.zero : words[1] == "up" ? Vector3.forward : words[1] == "down" ? Vector3.back : words[1] == "left" ? Vector3.left : Vector3.right;
 					Touch(player.transform.position, player.transform.position + to * 2);
 					break;
-				default: Console.WriteLine("commands: w a s d z, up down left right, back, tap NAME [N], swipe up|down|left|right, wait SECONDS, quit"); continue;
+				default: Console.WriteLine("commands: w a s d z, up down left right, back, pause, tap NAME [N], swipe up|down|left|right, send OBJECT MESSAGE [ARG], wait SECONDS, quit"); continue;
 			}
 			Host.Run(seconds);
 			Console.WriteLine(Screen());

@@ -439,11 +439,11 @@ public class LevelTests
 
 		World.Key(KeyCode.D);
 		Host.Run(8f);
-		Rotate spin = World.Get<Rotate>("Effect");
+		Transform effect = World.Get<UISprite>("Effect").transform;
 		Assert.True(Lit("Effect"));
-		float z = spin.Camada.transform.eulerAngles.z;
+		float z = effect.eulerAngles.z;
 		Host.Run(1f);
-		Assert.NotEqual(z, spin.Camada.transform.eulerAngles.z);
+		Assert.NotEqual(z, effect.eulerAngles.z);
 		Assert.Empty(World.Errors);
 	}
 }

@@ -59,6 +59,7 @@ public class ModeTests
 		Buy();
 		World.Tap("Button24h");
 		Assert.Equal("5 - 20", Shown("Level"));
+		Assert.StartsWith("00:00:", Shown("TimeLeft"));
 		World.Key(KeyCode.D);
 		Host.Run(3f);
 		Assert.Empty(World.Errors);
