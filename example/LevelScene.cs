@@ -29,7 +29,7 @@ public static partial class Scenes
 			for (int c = 0; c < rows[r].Length; c++)
 			{
 				char ch = rows[r][c];
-				// Rows run down from z = rows - 1 to 0: FloorColor snaps a tile to the grid assuming z >= 0.
+				// Rows run down from z = rows - 1 to 0.
 				var at = new Vector3(c, 0, rows.Length - 1 - r);
 				if (ch == '#') { Obj("Wall", obstacles, at, "Obstacle").AddComponent<BoxCollider>(); continue; }
 				if (ch == ' ' && (c == 0 || !rows[r].Substring(0, c).Contains('#'))) continue;

@@ -54,6 +54,9 @@ public class Achievement : MonoBehaviour {
 	
 	public void UnlockAchievement(Config.ACHIEVEMENT_ID ID)
 	{
+		// This object persists across scenes, so the lookup is refreshed on every call.
+		GameInfoScript = GameObject.Find("GameInfoController");
+		
 		for (int i = 0; i < AchievementsList.Count; ++i)
 		{
 			// Completed items are skipped, so the notification and statistic are not repeated.

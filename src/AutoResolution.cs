@@ -31,8 +31,8 @@ public class AutoResolution : MonoBehaviour {
 	
 	public void OnClick()
 	{
+		// StartHelp sets isHelping itself, and does nothing once it is set.
 		if(GameObject.Find("GameController").GetComponent<GameController>().isHelping == false){
-			GameObject.Find("GameController").GetComponent<GameController>().isHelping = true;
 			Invoke ("StartHelp",1.0f);
 		}
 	}
@@ -73,9 +73,9 @@ public class AutoResolution : MonoBehaviour {
 			m_iIndex++;
 			Invoke ("MovePlayer", 0.2f);			
 		}
-		// After the last move, help ends one second later. The index resets, and isHelping clears
-		// after another second.
-		if(m_iIndex >= m_sListMoves.Length){
+		// The call after the last move ends help one second later. The index resets, and isHelping
+		// clears after another second.
+		else if(m_iIndex >= m_sListMoves.Length){
 			Invoke ("EndHelp", 1.0f);						
 		}
 	}

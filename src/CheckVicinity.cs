@@ -30,6 +30,7 @@ public class CheckVicinity : MonoBehaviour {
 		{
 			IsReady = false;
 			this.m_bIsDone=false;
+			return;
 		}
 		float box=0f;
 		float goal=0f;
@@ -69,6 +70,9 @@ public class CheckVicinity : MonoBehaviour {
 		}
 		
 		
+		// Each direction is looked at on its own, so no hit carries over into the next one.
+		b=false;
+		g=false;
 		RaycastHit[] hits1 = Physics.RaycastAll(this.transform.position, new Vector3(0,0,-1), 2.0F);
 		foreach(RaycastHit hit in hits1) {
 			if (hit.transform.tag == "Box") {
@@ -98,6 +102,8 @@ public class CheckVicinity : MonoBehaviour {
 		}
 		
 		
+		b=false;
+		g=false;
 		RaycastHit[] hits2 = Physics.RaycastAll(this.transform.position, new Vector3(-1,0,0), 2.0F);
 		foreach(RaycastHit hit in hits2) {
 			if (hit.transform.tag == "Box") {
@@ -126,6 +132,8 @@ public class CheckVicinity : MonoBehaviour {
 		}
 		
 		
+		b=false;
+		g=false;
 		RaycastHit[] hits3 = Physics.RaycastAll(this.transform.position, new Vector3(1,0,0), 2.0F);
 		foreach(RaycastHit hit in hits3) {
 			if (hit.transform.tag == "Box") {

@@ -319,6 +319,7 @@ public class Controller24h : MonoBehaviour
         if(TimeScore < Record24h)
         {
             //Guardamos el nuevo record
+            Record24h = TimeScore;
             PlayerPrefs.SetString
             (
                 "Record24h",
@@ -329,11 +330,11 @@ public class Controller24h : MonoBehaviour
         //Enviamos la estadistica a Kongregate
         if(Kongregate.isKongregate)
         {
-            // Sent only on that portal, in 100 ns ticks, the same unit used for the stored record.
+            // Sent only on that portal, in whole seconds: the record's 100 ns ticks overflow an int.
             Kongregate.SubmitStatistic
             (
                 "best_time_24h",
-                (int) TimeScore.Ticks
+                (int) TimeScore.TotalSeconds
             );
         }
     }

@@ -12,11 +12,11 @@ public class FloorColor : MonoBehaviour
 		if( transform.position.x >= 0 )
 			{
 			// This snaps x and z to whole numbers. The 0.1 nudge away from zero stops 2.99
-			// truncating to 2 or -2.99 to -2.
-			transform.position=new Vector3( (int)(transform.position.x + 0.1f), transform.position.y, (int)(transform.position.z + 0.1f) );
+			// truncating to 2 or -2.99 to -2; z takes its own sign's nudge.
+			transform.position=new Vector3( (int)(transform.position.x + 0.1f), transform.position.y, (int)(transform.position.z + (transform.position.z >= 0 ? 0.1f : -0.1f)) );
 			}else
 			{
-			transform.position=new Vector3( (int)(transform.position.x - 0.1f), transform.position.y, (int)(transform.position.z + 0.1f) );
+			transform.position=new Vector3( (int)(transform.position.x - 0.1f), transform.position.y, (int)(transform.position.z + (transform.position.z >= 0 ? 0.1f : -0.1f)) );
 			}
 		
 		if(debug == true)

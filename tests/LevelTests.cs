@@ -360,6 +360,11 @@ public class LevelTests
 		Assert.True(Shown("UndoButton"));
 		World.Key(KeyCode.Z);
 		Assert.Equal("#######|#@ $ .#|#######", Board());
+
+		// The help script's own tap starts the same replay.
+		GameObject.Find("GameController").SendMessage("OnClick");
+		Host.Run(2f);
+		Assert.Equal("#######|#   @*#|#######", Board());
 		Assert.Empty(World.Errors);
 	}
 
@@ -432,6 +437,11 @@ public class LevelTests
 			Color tint = totem.renderer.material.color;
 			Assert.True(tint.r >= 1f && tint.r <= 1.1f && tint != Color.white);
 		}
+		// A tile just short of z -3 snaps to -3, on its checker colour.
+		FloorColor tile = null;
+		Host.Build(() => tile = Scenes.Wire(Scenes.Obj("Floor", null, new Vector3(2, -1, -2.98f)).AddComponent<FloorColor>()));
+		Assert.Equal(-3f, tile.transform.position.z);
+		Assert.True(tile.Floor2.activeSelf && !tile.Floor1.activeSelf);
 		Host.Run(1f);
 		Renderer light = GameObject.Find("Light").renderer;
 		Assert.Equal(0.2f, light.material.color.a, 3);

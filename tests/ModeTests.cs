@@ -73,6 +73,37 @@ public class ModeTests
 	}
 
 	[Fact]
+	public void Countdown_ASlowerRunKeepsTheBetterRecordAndThePortalGetsSeconds()
+	{
+		World.Start();
+		Stored24h(99, TimeSpan.FromHours(1));
+		World.MainMenu();
+		World.Tap("ShopButton");
+		Buy();
+		Kongregate.Instance.SendMessage("OnKongregateAPILoaded", "7|guest|token");
+		try
+		{
+			World.Tap("Button24h");
+			World.Key(KeyCode.D);
+			Host.Run(3f);
+			string record = PlayerPrefs.GetString("Record24h");
+			string sent = World.Log.Single(l => l.StartsWith("ExternalCall kongregate.stats.submit(best_time_24h, "));
+			Assert.InRange(int.Parse(sent.Split(", ")[1].TrimEnd(')')), -3570, -3560);
+			Host.Run(20f);
+			Stored24h(99, TimeSpan.FromSeconds(30));
+			typeof(Controller24h).GetField("m_dtTimeLimit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.SetValue(Controller24h.Instance, DateTime.Now.AddSeconds(30));
+			World.Tap("Button24h");
+			World.Key(KeyCode.D);
+			Host.Run(3f);
+			Assert.Empty(World.Errors);
+			Assert.True(World.Get<Camera>("Camera - Ending").enabled);
+			Assert.Equal(record, PlayerPrefs.GetString("Record24h"));
+		}
+		finally { Kongregate.isKongregate = false; }
+	}
+
+	[Fact]
 	public void Countdown_TimedOutInALevelEndsInTheGameOverStory()
 	{
 		World.Start();
@@ -123,6 +154,27 @@ public class ModeTests
 		Assert.Empty(World.Errors);
 		Assert.Equal(1, PlayerPrefs.GetInt("Achiev_3"));
 		Assert.Equal(1, Notifications());
+
+		// After a scene change an outright unlock reaches the new scene's GameInfoController.
+		World.Load(1);
+		Host.LiveObjects().First(g => g.name == "GameCenterDashboard").SendMessage("SetAchievements8");
+		Assert.Empty(World.Errors);
+		Assert.Equal(100, PlayerPrefs.GetInt("Achiev_8"));
+		Assert.Contains("Achievement8", World.Get<GameInfoController>("GameInfoController").Achievements);
+	}
+
+	[Fact]
+	public void MoonWalker_CountsABoxAndItsGoalOnlyInOneDirection()
+	{
+		// Box ahead and goal to the left of the square the undo leaves: not in one line.
+		Play(Config.LEVEL_ID.LEVEL_1_1, "######\n#   $#\n#  . #\n#    #\n#   @#\n######\n\nw\n", () => { });
+		foreach (KeyCode key in new[] { KeyCode.W, KeyCode.W, KeyCode.Z, KeyCode.A }) World.Key(key);
+		Assert.Equal(0, PlayerPrefs.GetInt("Achiev_5"));
+		// Box and goal in line to the right, with a covered goal straight ahead.
+		Play(Config.LEVEL_ID.LEVEL_1_1, "######\n#*   #\n#    #\n# $. #\n# @  #\n######\n\nd\n", () => { });
+		foreach (KeyCode key in new[] { KeyCode.A, KeyCode.W, KeyCode.Z, KeyCode.A }) World.Key(key);
+		Assert.Empty(World.Errors);
+		Assert.Equal(1, PlayerPrefs.GetInt("Achiev_5"));
 	}
 
 	[Fact]
