@@ -146,7 +146,7 @@ public class CreditsView : GameView
         
         Panel.transform.localPosition = Vector3.zero;
         
-        // Scrolling starts only after WaitTime seconds; Pause on deactivation stops it.
+        // Scrolling starts only after WaitTime seconds; deactivation stops it or cancels the start.
         Invoke("Resume", this.WaitTime);
         
         Advertisement.Instance.DestroyBanner();
@@ -158,6 +158,8 @@ public class CreditsView : GameView
     {
         base.DeactivateView();
         Pause();
+        // A scroll still waiting on ActivateView's WaitTime does not start while away.
+        CancelInvoke("Resume");
         // As in AchievementView, the first deactivation keeps the created objects.
         if(!m_FirsTime)
         {

@@ -117,9 +117,12 @@ public class EndingStoryController : GameView {
 		base.DeactivateView();
 		Explosion.transform.localScale = new Vector3(0.0f,0.0f,0.0f);
 		Bright.transform.localScale = new Vector3(0.0f,0.0f,0.0f);
-		// Stops every running iTween, including any left from this story, before resuming the main
-		// menu camera tween by name.
-		iTween.Stop ();
+		// Stops this story's iTweens only, so the paused main menu camera tween is still there for
+		// Resume by name.
+		iTween.Stop (gameObject);
+		iTween.Stop (Bright);
+		iTween.Stop (Laser);
+		iTween.Stop (Explosion);
 		iTween.Resume("MoveMainMenuCamera");
 		// Restores the laser position recorded in Start so the next run begins from the same
 		// place.

@@ -81,8 +81,10 @@ public class GameOverStoryController : GameView {
 		Meteor.transform.position = m_v3MeteorOriginalPosition;
 		Explosion.active = true;
 		Explosion.transform.localScale = new Vector3(0.0f,0.0f,0.0f);
-		// Stops all iTweens, then resumes the main menu camera tween by name.
-		iTween.Stop();
+		// Stops this story's iTweens only, then resumes the paused main menu camera tween by name.
+		iTween.Stop(gameObject);
+		iTween.Stop(Meteor);
+		iTween.Stop(Explosion);
 		iTween.Resume("MoveMainMenuCamera");
     	CameraStory.GetComponent<StoryView>().StoryEnd();
 	}

@@ -60,6 +60,7 @@ public class IntroMeteorStoryController : GameView {
 			Invoke("FadeScreen", 0.1f);
 		}
 		else {
+			BlackScreen.GetComponent<UISlicedSprite>().color = new Color(0.0f,0.0f,0.0f,0.0f);
 			//Execute a scale and translation animation and will report to EndMeteor()
 			//when the animation is complete
 			iTween.ScaleTo(Meteor, iTween.Hash("name", "ScaleMeteor", "scale", new Vector3(600, 350, 1), "delay", 1, "time",8.0f, "easetype", iTween.EaseType.easeInOutSine));
@@ -83,6 +84,7 @@ public class IntroMeteorStoryController : GameView {
 			Invoke("EndMeteor",0.1f);
 		}
 		else {
+			BlackScreen.GetComponent<UISlicedSprite>().color = new Color(0.0f,0.0f,0.0f,1.0f);
 			DeactivateView();
 		}
 	}

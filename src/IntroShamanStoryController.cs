@@ -71,6 +71,7 @@ public class IntroShamanStoryController : GameView {
 			Invoke("FadeScreen", 0.1f);
 		}
 		else {
+			BlackScreen.GetComponent<UISlicedSprite>().color = new Color(0.0f,0.0f,0.0f,0.0f);
 			ScaleCloud3();
 		}
 	}
@@ -215,6 +216,7 @@ public class IntroShamanStoryController : GameView {
 			Invoke("ShowScreen",0.1f);
 		}
 		else {
+			BlackScreen.GetComponent<UISlicedSprite>().color = new Color(0.0f,0.0f,0.0f,1.0f);
 			DeactivateView();
 		}
 	}

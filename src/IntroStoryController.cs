@@ -55,6 +55,7 @@ public class IntroStoryController : GameView {
 			Invoke("FadeScreen", 0.1f);
 		}
 		else {
+			BlackScreen.GetComponent<UISlicedSprite>().color = new Color(0.0f,0.0f,0.0f,0.0f);
 			//Execute a scale and translation animation and will report to EndIntro()
 			//when the animation is complete
 			iTween.ScaleTo(Meteor, iTween.Hash("name", "SaceMeteor", "scale", new Vector3(300, 175, 1), "delay", 1, "time",8.0f, "easetype", iTween.EaseType.easeInOutSine));
@@ -81,6 +82,7 @@ public class IntroStoryController : GameView {
 			Invoke("EndIntro",0.1f);
 		}
 		else {
+			BlackScreen.GetComponent<UISlicedSprite>().color = new Color(0.0f,0.0f,0.0f,1.0f);
 			DeactivateView();
 		}
 	}

@@ -113,12 +113,12 @@ public class MainMenuView : GameView
         
     public void OpenAppStore()
     {
-        Application.ExternalCall("window.open('https://itunes.apple.com/us/app/december-21st/idAPP_STORE_ID?mt=8', '_blank')");
+        Application.ExternalCall("window.open", "https://itunes.apple.com/us/app/december-21st/idAPP_STORE_ID?mt=8", "_blank");
     }
     
     public void OpenGooglePlayStore()
     {
-        Application.ExternalCall("window.open('https://play.google.com/store/apps/details?id=GOOGLE_PLAY_APP_ID&hl=en', '_blank')");
+        Application.ExternalCall("window.open", "https://play.google.com/store/apps/details?id=GOOGLE_PLAY_APP_ID&hl=en", "_blank");
     }	
 	#endregion
 }

@@ -14,7 +14,7 @@ public class MoreGamesButton : MonoBehaviour {
 	
 	private void ShowMoreGames ()
 	{
-		Application.ExternalCall("window.open('http://www.kongregate.com/games/Bratevex', '_blank')");
+		Application.ExternalCall("window.open", "http://www.kongregate.com/games/Bratevex", "_blank");
 	}
 	
 	private void MoreGamesCanceled ()

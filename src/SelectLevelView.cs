@@ -146,12 +146,15 @@ public class SelectLevelView : GameView
 				ButtonObject.transform.GetComponent<LevelButtonInfo>().UpdateButtonInfo();
 				ButtonObject.transform.GetComponent<LevelButtonInfo>().m_ButtonID = l_LevelInfoItem[LevelCount].ID;
 				
-				ButtonObject.AddComponent<UIButtonMessage>(); // Add a button event for when is hover
-				ButtonObject.AddComponent<UIButtonMessage>(); // Add a button event for when is press			
+				// A button back from the pool already carries the two from its last build.
+				if(ButtonObject.GetComponents<UIButtonMessage>().Length < 3) {
+					ButtonObject.AddComponent<UIButtonMessage>(); // Add a button event for when is hover
+					ButtonObject.AddComponent<UIButtonMessage>(); // Add a button event for when is press			
+				}
 				
 				List<UIButtonMessage> mesage = new List<UIButtonMessage>();
-				// Indexes 1 and 2 are the two components just added. This relies on the prefab
-				// carrying exactly one UIButtonMessage, at index 0.
+				// Indexes 1 and 2 are the two components added on its first build. This relies on the
+				// prefab carrying exactly one UIButtonMessage, at index 0.
 				foreach(UIButtonMessage message in ButtonObject.transform.GetComponents<UIButtonMessage>()) {
 					mesage.Add(message);
 				}

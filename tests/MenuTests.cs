@@ -205,6 +205,7 @@ public class MenuTests
 		World.Tap("ButtonPlay");
 		Assert.Equal(new[] { 30, 30, 30, 10 }, Pages(select.PanelTable).Select(p => p.Length));
 		Assert.Equal(4, select.MarkerPageList.GetComponent<MarkerPageManager>().MarkerList.Count);
+		Assert.All(Pages(select.PanelTable).SelectMany(p => p), b => Assert.Equal(3, b.GetComponents<UIButtonMessage>().Length));
 
 		World.Key(KeyCode.RightArrow);
 		Host.Run(0.1f);

@@ -73,11 +73,11 @@ public class ShopSocialTests
 		foreach (string button in new[] { "OpenAchievements", "OpenLeaderboards", "SubmitScores" }) World.Tap(button);
 		Assert.Contains("OpenURL https://example.com/studio", World.Log);
 		Assert.Contains("OpenURL https://example.com/rate", World.Log);
-		Assert.True(Sent("ExternalCall window.open('https://itunes.apple.com/"));
-		Assert.True(Sent("ExternalCall window.open('https://play.google.com/"));
-		Assert.True(Sent("ExternalCall window.open('https://twitter.com/"));
-		Assert.True(Sent("ExternalCall window.open('https://www.facebook.com/"));
-		Assert.True(Sent("ExternalCall window.open('http://www.kongregate.com/games/"));
+		Assert.True(Sent("ExternalCall window.open(https://itunes.apple.com/"));
+		Assert.True(Sent("ExternalCall window.open(https://play.google.com/"));
+		Assert.True(Sent("ExternalCall window.open(https://twitter.com/"));
+		Assert.True(Sent("ExternalCall window.open(https://www.facebook.com/"));
+		Assert.True(Sent("ExternalCall window.open(http://www.kongregate.com/games/"));
 		Assert.Contains("Shop {From=MainMenu}", Flurry.Events);
 		Assert.Contains("Social.ShowAchievementsUI", World.Log);
 		Assert.Contains("Social.ShowLeaderboardUI", World.Log);

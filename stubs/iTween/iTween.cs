@@ -134,9 +134,9 @@ public class iTween : MonoBehaviour
 
 	// ---- Stopping ----
 
-	public static void Stop()
+	public static void Stop(GameObject target)
 	{
-		foreach (iTween t in s_tweens.ToArray()) t.Kill();
+		foreach (iTween t in s_tweens.ToArray()) if (t.gameObject == target) t.Kill();
 	}
 
 	public static void StopByName(string name)
