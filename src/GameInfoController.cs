@@ -47,6 +47,8 @@ public class GameInfoController : MonoBehaviour {
 			Localization.instance.Get("PostRelicDescription") + " " + Localization.instance.Get(RelicItem.RelicName) + 
 			". \n\n" + 
 			Localization.instance.Get("FaceBookGameDescription"));
+		// Shared instead of dismissed: the rest goes on as after Dismiss.
+		ShowNextPopup();
 	}
 	
 	public void ShowNextPopup(){
@@ -94,9 +96,8 @@ public class GameInfoController : MonoBehaviour {
 			Localization.instance.Get("PostAchievementDescription") + " " + Achievements[0] + 
 			". \n\n" + 
 			Localization.instance.Get("FaceBookGameDescription"));
-		// Removes the shared entry. ShowNextAchievement also removes index 0 when the second
-		// button is pressed.
-		Achievements.RemoveAt(0);
+		// Removes the shared entry and shows the next, as the second button does.
+		ShowNextAchievement();
 	}
 	
 	public void ShowNextAchievement(){

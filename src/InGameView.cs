@@ -186,24 +186,30 @@ public class InGameView : GameView
     
     /// <summary>
     /// Places the shop button opposite the D-pad: D-Pad Left uses the right button, anything else
-    /// the left. Unlike Start, these are not null-checked.
+    /// the left. As in Start, a button that Awake did not find is left alone.
     /// </summary>
     public void ShowButtons()
     {
 		switch (PlayerPrefs.GetString("Controls", "D-Pad Right"))
         {
             case "D-Pad Left":
+				if(RightShopButton != null)
+				{
 				RightShopButton.SetActiveRecursively(true);
                 RightShopButton.GetComponentInChildren<UILabel>().enabled = true;
                 RightShopButton.GetComponentInChildren<UISprite>().enabled = true;
+				}
 				break;
 				
 			case "D-Pad Right":
 			case "Swipe":
 			default:
+				if(LeftShopButton != null)
+				{
 				LeftShopButton.SetActiveRecursively(true);
                 LeftShopButton.GetComponentInChildren<UILabel>().enabled = true;
                 LeftShopButton.GetComponentInChildren<UISprite>().enabled = true;
+				}
 				break;
 		}
     }

@@ -75,6 +75,8 @@ public class Popup : MonoBehaviour {
 
 	public void Awake() {
 		instance = this;
+		// Made here, so a popup asked for before Start waits in the queue.
+		m_listPopups = new List<GameObject>();
 	}	
 
 	// Use this for initialization
@@ -107,9 +109,6 @@ public class Popup : MonoBehaviour {
 		ConfirmationPopup.enabled = false;
 		TwoButtonsLevelClearedPanel.enabled = false;
 		
-		// Created in Start, not Awake, so ShowPopup called before Start runs would hit a null
-		// list.
-		m_listPopups = new List<GameObject>();
 		m_bIsNotifying = false;
 	}
 	
@@ -417,8 +416,9 @@ public class Popup : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The level-cleared and one-button handlers and Button1Click_2ButtonPopup keep their
-	/// subscribers; the other handlers call ClearDelegates after invoking.
+	/// The level-cleared and one-button handlers keep their subscribers; the other handlers call
+	/// ClearDelegates before invoking the listener they took, so what it subscribes for a
+	/// follow-up popup stays.
 	/// </summary>
 	public void Button2Click_LevelClearedPopup() {
 		DismissPopup();
@@ -436,57 +436,64 @@ public class Popup : MonoBehaviour {
 	
 	public void Button1Click_2ButtonPopup() {
 		DismissPopup();
-		if(OnButton1Click_2ButtonPopup != null) {
-			OnButton1Click_2ButtonPopup();
+		SimpleDelegate listener = OnButton1Click_2ButtonPopup;
+		ClearDelegates();
+		if(listener != null) {
+			listener();
 		}
 	}
 
 	public void Button2Click_2ButtonPopup() {
 		DismissPopup();
-		if(OnButton2Click_2ButtonPopup != null) {
-			OnButton2Click_2ButtonPopup();
-		}
-		// Clearing after the call means subscribers added inside the listener are dropped as well.
+		SimpleDelegate listener = OnButton2Click_2ButtonPopup;
 		ClearDelegates();
+		if(listener != null) {
+			listener();
+		}
 	}
 	
 	public void Button1Click_3ButtonPopup() {
 		DismissPopup();
-		if(OnButton1Click_3ButtonPopup != null) {
-			OnButton1Click_3ButtonPopup();
-		}
+		SimpleDelegate listener = OnButton1Click_3ButtonPopup;
 		ClearDelegates();
+		if(listener != null) {
+			listener();
+		}
 	}
 
 	public void Button2Click_3ButtonPopup() {
 		DismissPopup();
-		if(OnButton2Click_3ButtonPopup != null) {
-			OnButton2Click_3ButtonPopup();
-		}
+		SimpleDelegate listener = OnButton2Click_3ButtonPopup;
 		ClearDelegates();
+		if(listener != null) {
+			listener();
+		}
 	}
 	
 	public void Button3Click_3ButtonPopup() {
 		DismissPopup();
-		if(OnButton3Click_3ButtonPopup != null) {
-			OnButton3Click_3ButtonPopup();
-		}
+		SimpleDelegate listener = OnButton3Click_3ButtonPopup;
 		ClearDelegates();
+		if(listener != null) {
+			listener();
+		}
 	}
 	
 	public void ButtonYesClick_ConfirmationPopup() {
 		DismissPopup();
-		if(OnButtonYesClick_ConfirmationPopup != null) {
-			OnButtonYesClick_ConfirmationPopup();
-		}
+		SimpleDelegate listener = OnButtonYesClick_ConfirmationPopup;
 		ClearDelegates();
+		if(listener != null) {
+			listener();
+		}
 	}
 	
 	public void ButtonNoClick_ConfirmationPopup() {
 		DismissPopup();
-		if(OnButtonNoClick_ConfirmationPopup != null) {
-			OnButtonNoClick_ConfirmationPopup();
-		}
+		SimpleDelegate listener = OnButtonNoClick_ConfirmationPopup;
 		ClearDelegates();
+		if(listener != null) {
+			listener();
+		}
 	}
 }

@@ -182,6 +182,15 @@ public class MenuTests
 		Host.Run(0.5f);
 		Assert.Equal(Get("CantPlayTemple3"), Seen("Text"));
 		World.Tap("Popup2Button2");
+		// Buy twice: each asks the store once.
+		for (int i = 0; i < 2; i++)
+		{
+			UICamera.Tap(pages[2][0].gameObject);
+			Host.Run(0.5f);
+			World.Tap("Popup2Button1");
+			World.Tap("PopupOK");
+		}
+		Assert.Equal(2, World.Log.Count(l => l.StartsWith("Store: purchase")));
 		Assert.Equal(1, Application.loadedLevel);
 		UICamera.Tap(pages[0][0].gameObject);
 		Host.Run(0.5f);

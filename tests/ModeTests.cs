@@ -198,6 +198,26 @@ public class ModeTests
 		Assert.Empty(World.Errors);
 		Assert.Null(Shown("Title"));
 		Assert.True(Host.QuitRequested);
+
+		// A listener that opens a follow-up popup keeps what it subscribes for it.
+		bool answered = false;
+		Popup.Instance.CreateConfirmationPopup("First", "");
+		Popup.Instance.OnButtonYesClick_ConfirmationPopup += () =>
+		{
+			Popup.Instance.CreateConfirmationPopup("Second", "");
+			Popup.Instance.OnButtonYesClick_ConfirmationPopup += () => answered = true;
+		};
+		Host.Run(0.5f);
+		World.Tap("PopupYes");
+		World.Tap("PopupYes");
+		Assert.True(answered);
+
+		// A popup asked for before the Popup's Start, as by another object's Start, waits its turn.
+		Application.LoadLevel(1);
+		Host.Frame();
+		Popup.Instance.CreatePopup("Early", "", "OK");
+		Host.Run(0.5f);
+		Assert.Equal("Early", Shown("Title"));
 	}
 
 	[Fact]
@@ -258,6 +278,22 @@ public class ModeTests
 		Assert.Empty(World.Errors);
 		Assert.Null(Shown("Content"));
 		Assert.Contains("https://example.com/achievements/10 ", Assert.Single(FacebookService.Posts));
+	}
+
+	[Fact]
+	public void WinView_SharingTheRelicOrAnAchievementGoesOnToTheNext()
+	{
+		Play(Config.LEVEL_ID.LEVEL_1_1, RelicMap, () => { PlayerPrefs.SetInt("Achiev_10", 998); PlayerPrefs.SetInt("Achiev_1", 4); });
+		foreach (KeyCode key in new[] { KeyCode.D, KeyCode.D, KeyCode.D }) World.Key(key);
+		Host.Run(7f);
+		World.Tap("PopupLevelCleared1");
+		Assert.Equal("Treasure Hunter unlocked!", Shown("Content"));
+		World.Tap("PopupLevelCleared1");
+		Assert.Equal("Keep Walking unlocked!", Shown("Content"));
+		World.Tap("PopupLevelCleared2");
+		Assert.Empty(World.Errors);
+		Assert.Null(Shown("Content"));
+		Assert.Equal(2, FacebookService.Posts.Count);
 	}
 
 	// ---- helpers ----

@@ -1,5 +1,6 @@
 // Stand-in for the billing plug-in (not rebuilt): there is no store here, so a purchase answers
-// unpaid and a restore finds nothing, unless a test marked the product paid with MarkPaid.
+// unpaid and a restore finds nothing, unless a test marked the product paid with MarkPaid. Each
+// purchase asked for is logged as "Store: purchase ID".
 using System.Collections.Generic;
 
 public static class Store
@@ -8,7 +9,11 @@ public static class Store
 
 	static readonly List<string> s_paid = new List<string>();
 
-	public static bool Purchase(string productId) => s_paid.Contains(productId);
+	public static bool Purchase(string productId)
+	{
+		UnityEngine.Debug.Log("Store: purchase " + productId);
+		return s_paid.Contains(productId);
+	}
 
 	public static List<string> Restore() => new List<string>(s_paid);
 
