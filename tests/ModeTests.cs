@@ -33,11 +33,7 @@ public class ModeTests
 	[Fact]
 	public void Countdown_ResumesAtItsStoredLevelAndGoesOnInOrder()
 	{
-		World.Start();
-		Stored24h(5, TimeSpan.FromHours(2));
-		World.MainMenu();
-		World.Tap("ShopButton");
-		Buy();
+		BoughtWith24h(5, TimeSpan.FromHours(2));
 		World.Tap("Button24h");
 		Assert.Equal("1 - 6", Shown("Level"));
 		Assert.StartsWith("01:59:", Shown("TimeLeft"));
@@ -52,11 +48,7 @@ public class ModeTests
 	[Fact]
 	public void Countdown_EndsInTimeOnTheLastLevelWithItsAchievementsAndRecord()
 	{
-		World.Start();
-		Stored24h(99, TimeSpan.FromSeconds(30));
-		World.MainMenu();
-		World.Tap("ShopButton");
-		Buy();
+		BoughtWith24h(99, TimeSpan.FromSeconds(30));
 		World.Tap("Button24h");
 		Assert.Equal("5 - 20", Shown("Level"));
 		Assert.StartsWith("00:00:", Shown("TimeLeft"));
@@ -75,11 +67,7 @@ public class ModeTests
 	[Fact]
 	public void Countdown_ASlowerRunKeepsTheBetterRecordAndThePortalGetsSeconds()
 	{
-		World.Start();
-		Stored24h(99, TimeSpan.FromHours(1));
-		World.MainMenu();
-		World.Tap("ShopButton");
-		Buy();
+		BoughtWith24h(99, TimeSpan.FromHours(1));
 		Kongregate.Instance.SendMessage("OnKongregateAPILoaded", "7|guest|token");
 		try
 		{
@@ -106,11 +94,7 @@ public class ModeTests
 	[Fact]
 	public void Countdown_TimedOutInALevelEndsInTheGameOverStory()
 	{
-		World.Start();
-		Stored24h(0, TimeSpan.FromHours(2));
-		World.MainMenu();
-		World.Tap("ShopButton");
-		Buy();
+		BoughtWith24h(0, TimeSpan.FromHours(2));
 		World.Tap("Button24h");
 		Assert.Equal("1 - 1", Shown("Level"));
 		// The countdown runs on the system clock: the day is made to run out now.
@@ -309,13 +293,21 @@ public class ModeTests
 	}
 
 	/// <summary>A countdown left running by an earlier session, as Controller24h saves it.</summary>
-	static DateTime Stored24h(int level, TimeSpan left)
+	static void Stored24h(int level, TimeSpan left)
 	{
-		DateTime limit = DateTime.Now + left;
 		PlayerPrefs.SetInt("24Hours Mode Active", 1);
-		PlayerPrefs.SetString("24hLimit", limit.Ticks.ToString());
+		PlayerPrefs.SetString("24hLimit", (DateTime.Now + left).Ticks.ToString());
 		PlayerPrefs.SetInt("CurrentLevel24h", level);
-		return limit;
+	}
+
+	/// <summary>The main menu of a session with that countdown stored, once the mode is bought.</summary>
+	static void BoughtWith24h(int level, TimeSpan left)
+	{
+		World.Start();
+		Stored24h(level, left);
+		World.MainMenu();
+		World.Tap("ShopButton");
+		Buy();
 	}
 
 	/// <summary>A level played after the day's rate and more-games prompts were asked, so that a
