@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The level scene's jobs (G1-G11, G13) and the rules they rest on, played as a player does.</summary>
+/// <summary>The level scene and the rules it rests on, played as a player does.</summary>
 public class LevelTests
 {
 	const Config.LEVEL_ID First = Config.LEVEL_ID.LEVEL_1_1;
@@ -55,7 +55,7 @@ public class LevelTests
 	static bool WinViewOpen { get { return World.Get<GameOverWinView>("Camera - Win").camera.enabled; } }
 
 	[Fact]
-	public void G1_KeysMoveTheShamanOneCellFacingTheMoveAndWallsBlock()
+	public void KeysMoveTheShamanOneCellFacingTheMoveAndWallsBlock()
 	{
 		Play(Room);
 		World.Key(KeyCode.RightArrow);
@@ -94,7 +94,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G2_PushingMovesTheBoxOneCellWithASlide()
+	public void PushingMovesTheBoxOneCellWithASlide()
 	{
 		Play("#######\n#@$  .#\n#######\n\nd-d-d\n");
 		World.Key(KeyCode.D);
@@ -115,7 +115,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G3_ACoveredGoalHidesItsMarkerAndLightsTheBox()
+	public void ACoveredGoalHidesItsMarkerAndLightsTheBox()
 	{
 		Play("#######\n#@$.  #\n#    .#\n#######\n\nd\n");
 		GameObject goal = GameObject.FindGameObjectsWithTag("Goal").First(g => g.transform.position.x == 3);
@@ -139,7 +139,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G4_UndoTakesThePlayerAndBoxesBackOneStepFacingAsBefore()
+	public void UndoTakesThePlayerAndBoxesBackOneStepFacingAsBefore()
 	{
 		Play("######\n#    #\n#@$ .#\n######\n\nd-d\n");
 		Keys(KeyCode.D, KeyCode.W);
@@ -178,7 +178,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G5_RestartAndRetryReloadTheLevelAndGivingUpPromotesAtOnce()
+	public void RestartAndRetryReloadTheLevelAndGivingUpPromotesAtOnce()
 	{
 		Play(Push);
 		World.Key(KeyCode.A);
@@ -212,7 +212,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G6_CoveringTheLastGoalWinsTheLevel()
+	public void CoveringTheLastGoalWinsTheLevel()
 	{
 		Play(Push);
 		World.Key(KeyCode.D);
@@ -299,7 +299,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G7_TheWinViewCountsUpTheRealStepsAndUndosAndShowsTheStars()
+	public void TheWinViewCountsUpTheRealStepsAndUndosAndShowsTheStars()
 	{
 		Play(Push, null, Config.LEVEL_ID.LEVEL_5_20);
 		Keys(KeyCode.A, KeyCode.Z, KeyCode.D);
@@ -314,7 +314,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G8_NextLevelLoadsTheNextAndTheTemplesAreSealedUntilSharedOrBought()
+	public void NextLevelLoadsTheNextAndTheTemplesAreSealedUntilSharedOrBought()
 	{
 		Play(Push);
 		World.Key(KeyCode.D);
@@ -345,7 +345,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G9_HelpReplaysTheSolutionThenGivesThePlayerBackTheirGame()
+	public void HelpReplaysTheSolutionThenGivesThePlayerBackTheirGame()
 	{
 		Play("#######\n#@ $ .#\n#######\n\nd-d-d\n");
 		World.Key(KeyCode.D);
@@ -369,7 +369,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G10_PauseHoldsTheGameAndTheHelpUntilBack()
+	public void PauseHoldsTheGameAndTheHelpUntilBack()
 	{
 		Play("#######\n#@ $ .#\n#######\n\nd-d-d\n");
 		World.Tap("Pause");
@@ -394,7 +394,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G11_TheHudShowsTheLevelTheBestTheControlsAndTheTutorialOnce()
+	public void TheHudShowsTheLevelTheBestTheControlsAndTheTutorialOnce()
 	{
 		World.Start(Room);
 		PlayerPrefs.SetInt("LEVEL_1_3_Steps", 7);
@@ -421,7 +421,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void G13_TheLevelIsDressed()
+	public void TheLevelIsDressed()
 	{
 		Play("##########\n#@$.*****#\n#********#\n##########\n\nd\n");
 		foreach (FloorColor floor in Object.FindObjectsOfType(typeof(FloorColor)).Cast<FloorColor>())

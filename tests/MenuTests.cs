@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The splash and menu jobs (M1-M11, M18) and the rules they rest on, through the
+/// <summary>The splash and menu screens and the rules they rest on, through the
 /// example's scenes 0 and 1.</summary>
 public class MenuTests
 {
@@ -37,7 +37,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M1_FirstLaunchOffersTheLanguageLaterLaunchesGoStraightToTheMenuWithTheTheme()
+	public void FirstLaunchOffersTheLanguageLaterLaunchesGoStraightToTheMenuWithTheTheme()
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), "menu-tests-m1.prefs");
 		File.Delete(prefs);
@@ -60,7 +60,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_ChoosingALanguageChangesEveryTextAndTheCheckMark()
+	public void ChoosingALanguageChangesEveryTextAndTheCheckMark()
 	{
 		World.Start();
 		World.Load(0);
@@ -84,7 +84,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_OneViewAtATimeBackGoesBackAndTheMainMenuAsksToQuit()
+	public void OneViewAtATimeBackGoesBackAndTheMainMenuAsksToQuit()
 	{
 		World.Play(Config.LEVEL_ID.LEVEL_1_1, Scenes.DefaultMap);
 		World.Tap("Pause");
@@ -104,7 +104,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_EachViewsBackGoesToTheMainMenu()
+	public void EachViewsBackGoesToTheMainMenu()
 	{
 		World.Start();
 		World.MainMenu();
@@ -119,7 +119,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_TheTitleIntroPlaysItsTextsAndSkipsToTheIntroStory()
+	public void TheTitleIntroPlaysItsTextsAndSkipsToTheIntroStory()
 	{
 		World.Start();
 		World.Load(1);
@@ -142,7 +142,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_MainMenuDropsTheTitleShowsTheBannerAndHidesTheShopOnceBought()
+	public void MainMenuDropsTheTitleShowsTheBannerAndHidesTheShopOnceBought()
 	{
 		World.Start();
 		World.MainMenu();
@@ -165,7 +165,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_TappingAnAvailableLevelPlaysItALockedOneNothingAndTemplesTwoAndThreeAreGated()
+	public void TappingAnAvailableLevelPlaysItALockedOneNothingAndTemplesTwoAndThreeAreGated()
 	{
 		World.Start();
 		PlayerPrefs.SetInt("LEVEL_2_1Available", 1);
@@ -200,7 +200,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_LevelSelectPagesEndShortMarkersFollowThePageAndArrowKeysPage()
+	public void LevelSelectPagesEndShortMarkersFollowThePageAndArrowKeysPage()
 	{
 		World.Start();
 		World.MainMenu();
@@ -227,7 +227,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_LevelButtonsShowLockedAvailableStarsAndTheNoUndoMark()
+	public void LevelButtonsShowLockedAvailableStarsAndTheNoUndoMark()
 	{
 		World.Start();
 		PlayerPrefs.SetInt("LEVEL_1_1_Stars", 3);
@@ -249,7 +249,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M7_TappingAnAchievementShowsItsNameDescriptionAndProgress()
+	public void TappingAnAchievementShowsItsNameDescriptionAndProgress()
 	{
 		World.Start();
 		PlayerPrefs.SetInt("Achiev_1", 2);
@@ -269,7 +269,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M7_AchievementPagesEndShortAndAreBuiltOncePerVisit()
+	public void AchievementPagesEndShortAndAreBuiltOncePerVisit()
 	{
 		World.Start();
 		World.MainMenu();
@@ -285,7 +285,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M8_CreditsListRolesAndNamesFadeInTheLogoAndScrollUntilPressed()
+	public void CreditsListRolesAndNamesFadeInTheLogoAndScrollUntilPressed()
 	{
 		World.Start();
 		World.MainMenu();
@@ -317,7 +317,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M9_OptionsSaveTheControlsAndVolumesAndTheLevelUsesThem()
+	public void OptionsSaveTheControlsAndVolumesAndTheLevelUsesThem()
 	{
 		World.Start();
 		World.MainMenu();
@@ -349,7 +349,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M9_SavedControlsAndVolumesComeBackAndAMuteWinsOverItsVolume()
+	public void SavedControlsAndVolumesComeBackAndAMuteWinsOverItsVolume()
 	{
 		World.Start();
 		PlayerPrefs.SetString("Controls", "D-Pad Left");
@@ -368,7 +368,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M10_ResetAndYesLocksTheLevelsAgainAndClearsTheScores()
+	public void ResetAndYesLocksTheLevelsAgainAndClearsTheScores()
 	{
 		World.Start();
 		PlayerPrefs.SetInt("LEVEL_1_1Completed", 1);
@@ -396,7 +396,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M10_ResetAndNoKeepsProgressDeleteAllWipesAndUnlockAllOpens()
+	public void ResetAndNoKeepsProgressDeleteAllWipesAndUnlockAllOpens()
 	{
 		World.Start();
 		PlayerPrefs.SetInt("LEVEL_1_2Available", 1);
@@ -415,7 +415,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M11_TheEndingPlaysToItsEndThenTheMainMenuAndItsMovieOpens()
+	public void TheEndingPlaysToItsEndThenTheMainMenuAndItsMovieOpens()
 	{
 		World.Start();
 		Level.Instance.Ending = true;
@@ -434,7 +434,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M11_EachStoryChainReachesItsEndAndReturnsToWhereItWasWatchedFrom()
+	public void EachStoryChainReachesItsEndAndReturnsToWhereItWasWatchedFrom()
 	{
 		World.Start();
 		World.Load(1);
@@ -466,7 +466,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M18_LayoutFollowsTheScreenAndButtonsTakeColorConfigsColours()
+	public void LayoutFollowsTheScreenAndButtonsTakeColorConfigsColours()
 	{
 		World.Start();
 		Host.SetScreen(1024, 768);
@@ -493,7 +493,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M18_ACameraGlidesToItsMarkAndLoadsTheMenuAndTheSplashHelpersLogAndTint()
+	public void ACameraGlidesToItsMarkAndLoadsTheMenuAndTheSplashHelpersLogAndTint()
 	{
 		World.Start();
 		World.Load(0);

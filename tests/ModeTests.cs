@@ -10,7 +10,7 @@ public class ModeTests
 	const string RelicMap = "#######\n#@R $.#\n#######\n\nd-d-d\n";
 
 	[Fact]
-	public void M13_TheBought24HourModeCountsADayDownInTheLevelAndTheMenu()
+	public void TheBought24HourModeCountsADayDownInTheLevelAndTheMenu()
 	{
 		World.Start();
 		World.MainMenu();
@@ -107,7 +107,7 @@ public class ModeTests
 	}
 
 	[Fact]
-	public void M14_WalkingFarEnoughUnlocksKeepWalkingWithOneNotification()
+	public void WalkingFarEnoughUnlocksKeepWalkingWithOneNotification()
 	{
 		Play(Config.LEVEL_ID.LEVEL_1_1, "#######\n#@  $.#\n#######\n\nd-d-d\n", () => PlayerPrefs.SetInt("Achiev_10", 998));
 		World.Key(KeyCode.D);
@@ -162,7 +162,7 @@ public class ModeTests
 	}
 
 	[Fact]
-	public void M15_QueuedPopupsShowOneAtATimeAndEachButtonDismissesAndAnswers()
+	public void QueuedPopupsShowOneAtATimeAndEachButtonDismissesAndAnswers()
 	{
 		World.Start();
 		World.MainMenu();
@@ -205,7 +205,7 @@ public class ModeTests
 	}
 
 	[Fact]
-	public void G12_APickedUpRelicIsSavedAnnouncedAndSharedFromTheWinView()
+	public void APickedUpRelicIsSavedAnnouncedAndSharedFromTheWinView()
 	{
 		Play(Config.LEVEL_ID.LEVEL_2_1, RelicMap, () => { });
 		World.Key(KeyCode.D);

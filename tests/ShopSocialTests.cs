@@ -24,7 +24,7 @@ public class ShopSocialTests
 	static bool Sent(string start) { return World.Log.Any(l => l.StartsWith(start)); }
 
 	[Fact]
-	public void M12_APaidPurchaseUnlocksTheItemAndIsSaved()
+	public void APaidPurchaseUnlocksTheItemAndIsSaved()
 	{
 		Menu();
 		Store.MarkPaid("ITEM_1");
@@ -60,7 +60,7 @@ public class ShopSocialTests
 	}
 
 	[Fact]
-	public void M16_LinksOpenAndEventsAndScoresReachTheirStandIns()
+	public void LinksOpenAndEventsAndScoresReachTheirStandIns()
 	{
 		Menu();
 		foreach (string button in new[] { "URLButton", "AppStore", "GooglePlay", "Twitter", "Facebook", "ShopButton" }) World.Tap(button);
@@ -257,7 +257,7 @@ public class ShopSocialTests
 	static string[] Banners() { return World.Log.Where(l => l.StartsWith("Advertisement: ")).Select(l => l.Substring(15)).ToArray(); }
 
 	[Fact]
-	public void M17_TheBannerMovesTheMenuButtonsShowsTheShopButtonsAndGoesInCreditsAndAtTheWin()
+	public void TheBannerMovesTheMenuButtonsShowsTheShopButtonsAndGoesInCreditsAndAtTheWin()
 	{
 		Menu(960, 640);
 		Assert.Equal(new[] { "banner BOTTOM_LEFT" }, Banners());

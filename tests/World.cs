@@ -64,6 +64,6 @@ public static class World
 
 	public static string Text(string name) { return Get<UILabel>(name).text; }
 
-	/// <summary>Exceptions the frames logged; a test that runs a job expects none.</summary>
+	/// <summary>Exceptions the frames logged; a test expects none.</summary>
 	public static IEnumerable<string> Errors { get { return Log.Where(l => l.Contains("Exception")); } }
 }
