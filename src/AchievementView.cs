@@ -109,7 +109,7 @@ public class AchievementView : GameView
             
             gb.transform.parent=PanelTable.transform;
             
-            gb.transform.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
+            gb.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
             
             gb.transform.GetComponent<UIDragCamera>().draggableCamera = AchievementCamera.GetComponent<UIDraggableCamera>();
             
@@ -144,7 +144,7 @@ public class AchievementView : GameView
                 
                 gbButton.transform.parent=gb.transform.FindChild("Table");
 
-                gbButton.transform.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
+                gbButton.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
                 
                 gbButton.transform.GetComponent<AchievementButtonInfo>().Achievement = listAchievement[auxNumberOfAchiev];
                 
@@ -308,7 +308,7 @@ public class AchievementView : GameView
     {
         base.ActivateView();
 
-        AchievementCamera.gameObject.active = true;
+        AchievementCamera.active = true;
         Advertisement.Instance.DestroyBanner();
         
         CreateView();
@@ -318,7 +318,7 @@ public class AchievementView : GameView
     {
         base.DeactivateView();
         
-        AchievementCamera.gameObject.active = false;
+        AchievementCamera.active = false;
         InfoBox.Instance.ChangeText(string.Empty, string.Empty, string.Empty);
         
         // The first deactivation does not destroy the view; later ones do, so built panels are

@@ -5,7 +5,7 @@ public class ActivateMarkerPage : MonoBehaviour
 	public GameObject MarkerPage;
 	
 	/// <summary>
-	/// Toggles one page marker. MarkerPageManager keeps exactly one switched on.
+	/// Toggles one page marker. MarkerPageManager keeps at most one switched on.
 	/// </summary>
 	public void Activate()
 	{

@@ -34,10 +34,10 @@ public class AutoCamera : MonoBehaviour
 	// Update is called once per frame
 	public void Update()
 	{
-		GameObject m_MarkerManager;
+		GameObject markerManager;
 
 		// The marker manager object must be named exactly after the ID enum value.
-		m_MarkerManager = GameObject.Find(ID.ToString());
+		markerManager = GameObject.Find(ID.ToString());
 
 		for( int i = 0; i < PanelList.Count; i++ )
 		{
@@ -53,7 +53,7 @@ public class AutoCamera : MonoBehaviour
 		{		
 			if( m_tClosestPanel == PanelList[ i ] )
 			{
-				m_MarkerManager.GetComponent<MarkerPageManager>().ActivatingCurrentMarker(i);
+				markerManager.GetComponent<MarkerPageManager>().ActivatingCurrentMarker(i);
 			}
 		}
 	}
@@ -146,11 +146,11 @@ public class AutoCamera : MonoBehaviour
 		m_iMarkerIndex = i;
 		transform.position = m_tClosestPanel.position;
 		
-		GameObject m_MarkerManager;
+		GameObject markerManager;
 		
-		m_MarkerManager = GameObject.Find(ID.ToString());
+		markerManager = GameObject.Find(ID.ToString());
 		
-		m_MarkerManager.GetComponent<MarkerPageManager>().ActivatingCurrentMarker(m_iMarkerIndex);
+		markerManager.GetComponent<MarkerPageManager>().ActivatingCurrentMarker(m_iMarkerIndex);
 	
 	}
 

@@ -23,7 +23,7 @@ public class BoxController : MonoBehaviour {
 		bool bool_moveOK = true;
 		foreach (RaycastHit Rtemp in ListaRayos)
 		{
-			if (Rtemp.transform.tag == "Obstacle") {bool_moveOK = false;} //Hay obstťculos en esa direccion
+			if (Rtemp.transform.tag == "Obstacle") {bool_moveOK = false;} //Hay obstáculos en esa direccion
 			if (Rtemp.transform.tag == "Box"){ bool_moveOK = false;}
 			
 		}
@@ -52,7 +52,7 @@ public class BoxController : MonoBehaviour {
 		}
 	}
 	
-	//Mover el bloque a la posici¾n de inicio.
+	//Mover el bloque a la posición de inicio.
 	public void RestartGame()
 	{
 		transform.position = BoxPositionHistory[0];

@@ -114,8 +114,8 @@ public class CreditsView : GameView
         
         if(m_bMoveContent)
         {
-            // Moves up by 0.01 * Speed per frame, so the speed depends on frame rate.
-            iTween.MoveUpdate(this.Contents.gameObject, iTween.Hash("y", Contents.transform.position.y + 0.01f * this.Speed));
+            // Aims 0.01 * Speed above its height each frame, so the speed depends on frame rate.
+            iTween.MoveUpdate(this.Contents, iTween.Hash("y", Contents.transform.position.y + 0.01f * this.Speed));
         }
      }
      

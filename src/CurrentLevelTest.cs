@@ -6,11 +6,11 @@ public class CurrentLevelTest : MonoBehaviour
 	{
 		// There is no break, so if IDs repeat the last match sets the label. No match leaves the
 		// label unchanged.
-		for(int A = 0; A < Level.Instance.LevelList.Count; A++)
+		for(int i = 0; i < Level.Instance.LevelList.Count; i++)
 		{
-			if(Level.Instance.CurrentLevel == Level.Instance.LevelList[A].ID)
+			if(Level.Instance.CurrentLevel == Level.Instance.LevelList[i].ID)
 			{
-				transform.GetComponent<UILabel>().text = Level.Instance.LevelList[A].TempleNumber + " - " + Level.Instance.LevelList[A].LevelNumber;
+				transform.GetComponent<UILabel>().text = Level.Instance.LevelList[i].TempleNumber + " - " + Level.Instance.LevelList[i].LevelNumber;
 			}
 		}
 	}

@@ -33,7 +33,7 @@ public class FirstTutorial : MonoBehaviour {
 		if(Level.Instance.GameMode != Level.eGAME_MODE.HOURS24){
 			this.Tutorial24h1.alpha = 0;
 			this.Tutorial24h2.alpha = 0;
-			this.Text.text = Localization.instance.Get("Tutorial").ToString();
+			this.Text.text = Localization.instance.Get("Tutorial");
 			if(PlayerPrefs.GetInt("FirstTutorial",0)==1)
 				this.gameObject.SetActiveRecursively(false);
 		}
@@ -41,7 +41,7 @@ public class FirstTutorial : MonoBehaviour {
 		{
 			this.Tutorial1.alpha = 0;
 			this.Tutorial2.alpha = 0;
-			this.Text.text = Localization.instance.Get("Tutorial24h").ToString();
+			this.Text.text = Localization.instance.Get("Tutorial24h");
 			if(PlayerPrefs.GetInt("FirstTutorial24h",0)==1)
 				this.gameObject.SetActiveRecursively(false);
 		}
@@ -71,13 +71,13 @@ public class FirstTutorial : MonoBehaviour {
 			// whenever a fade completes.
 			if(Time.time - this.m_fFinalTime > this.HoldTime)
 			{
-				// m_bIsFade records which image is on top, so the fade direction alternates each
+				// m_bIsFade records which image shows, so the fade direction alternates each
 				// cycle.
 				if(this.Tutorial1.alpha != 0 && !m_bIsFade)
 				{
 					this.Tutorial2.alpha = iTween.FloatUpdate (this.Tutorial2.alpha, 1, 5.0f/this.FadeTime);
-					// Snaps to full alpha at 0.9 so the fade ends promptly. It then swaps depths
-					// so the visible image draws over the hidden one.
+					// Snaps to full alpha at 0.9 so the fade ends promptly. It then puts the
+					// hidden image on top, so that it fades in over the shown one.
 					if(Tutorial2.alpha > 0.9)
 					{
 						this.m_fFinalTime = Time.time;

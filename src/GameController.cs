@@ -89,7 +89,7 @@ public class GameController : MonoBehaviour {
 			case GAME_STATUS.PAUSED:
 				break;
 			case GAME_STATUS.LEVEL_CLEARED:
-				// The tagged object is looked up twice; it only exists in the timed mode scene.
+				// The tagged object is looked up twice; a level without it skips the check.
 				if(GameObject.FindGameObjectWithTag("FastButNotFurious")){
 					GameObject.FindGameObjectWithTag("FastButNotFurious").GetComponent<FastButNotFurious>().CheckTime();
 				}
@@ -160,8 +160,8 @@ public class GameController : MonoBehaviour {
 		}
 		TotalStars = PlayerPrefs.GetInt("TotalOfStars", 0);
 		
-		// 4*15*4 = 240.
-		if(TotalStars >= 4*15*4){
+		// Star Chaser asks for 240 stars.
+		if(TotalStars >= 240){
 			Achievement.Instance.StarChaser();
 		}
 		
@@ -173,7 +173,7 @@ public class GameController : MonoBehaviour {
 		CheckStars();
 		
 		// Hides the in-game UI before the door sequence.
-		UIGame.gameObject.SetActiveRecursively(false);
+		UIGame.SetActiveRecursively(false);
 		if(Controller24h.Instance.Is24Active){
 			Controller24h.Instance.CurrentLevel = (Config.LEVEL_ID)((int)Level.Instance.CurrentLevel + 1);
 			int CheckLevel = (int)Level.Instance.CurrentLevel + 1;
@@ -200,12 +200,12 @@ public class GameController : MonoBehaviour {
 		ScoreController.Instance.SaveScore();
 		// The next view waits 6 seconds, which outlasts the door glow and camera move started at 1
 		// second.
-		Invoke("NextLevel", 5f + 1);
+		Invoke("NextLevel", 6f);
 		Invoke("GlowLight", 1);
 
         // Random.Range with ints excludes the upper bound, so this is 1 to 9.
-        int randomFoxDecider = Random.Range(1, 10);
-        Level.Instance.CompleteLevel(randomFoxDecider);
+        int chance = Random.Range(1, 10);
+        Level.Instance.CompleteLevel(chance);
 		
 		Achievement.Instance.FairPlay();
 		// Set last so FixedUpdate stops checking goals from the next tick on.

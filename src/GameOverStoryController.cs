@@ -45,7 +45,7 @@ public class GameOverStoryController : GameView {
 		iTween.MoveTo(this.gameObject, iTween.Hash("position", GameOverMoveTo, "delay", 1.5f, "time", 8.0f, "easetype", iTween.EaseType.easeInOutSine));
 		// Only the meteor tween carries the oncomplete, so the explosion is timed to the meteor
 		// arriving.
-		iTween.MoveTo(Meteor.gameObject, iTween.Hash("position", MeteorMoveTo1, "delay", 1.5f, "time", 10.0f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "CollisionExplosion", "oncompletetarget", this.gameObject));
+		iTween.MoveTo(Meteor, iTween.Hash("position", MeteorMoveTo1, "delay", 1.5f, "time", 10.0f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "CollisionExplosion", "oncompletetarget", this.gameObject));
 	}
 	
 	/** 

@@ -9,14 +9,14 @@ public class GameOverWinView : GameView {
 	/// Animation phase: 0 counts steps up, 1 counts undos up; past 1, FixedUpdate does nothing.
 	/// </summary>
 	public int contadorAnimacao = 0;
-	private float m_intStepsIncrementCounter = 0;
-	private float m_itUndossIncrementCounter = 0;
+	private float m_fStepsIncrementCounter = 0;
+	private float m_fUndosIncrementCounter = 0;
 	private GameObject m_goNumberOfSteps, m_goNumberOfUndos, m_goGameController;
 	/// <summary>
 	/// True while the current phase is counting; cleared at a phase's end and set again by
 	/// Increment or ActivateView, where the count starts from phase 0.
 	/// </summary>
-	private bool flagState = false;
+	private bool m_bIsCounting = false;
 	
 	public void Start(){
 		m_goNumberOfSteps = GameObject.Find("Label Number of Steps");
@@ -33,18 +33,18 @@ public class GameOverWinView : GameView {
 	}
 
 	void FixedUpdate(){
-		if(flagState){
+		if(m_bIsCounting){
 
 
 			switch(contadorAnimacao){
 
 			case 0:
-				m_goNumberOfSteps.GetComponent<UILabel>().text = m_intStepsIncrementCounter.ToString();
+				m_goNumberOfSteps.GetComponent<UILabel>().text = m_fStepsIncrementCounter.ToString();
 				// Steps rise by 4 per fixed tick, so 30 steps shows 0, 4, ... 28, then the exact
 				// 30 on reaching the end.
-				m_intStepsIncrementCounter+=4;
-				if(m_intStepsIncrementCounter >= ScoreController.Instance.Steps){
-					flagState = false;
+				m_fStepsIncrementCounter+=4;
+				if(m_fStepsIncrementCounter >= ScoreController.Instance.Steps){
+					m_bIsCounting = false;
 					m_goNumberOfSteps.GetComponent<UILabel>().text = ScoreController.Instance.Steps.ToString();
 					// Increment is called by this tween's oncomplete, which starts the undo phase
 					// once the spring ends.
@@ -59,16 +59,16 @@ public class GameOverWinView : GameView {
 			case 1:
 				// Undos rise by one per tick; with 0 undos the condition holds at once and 0 is
 				// shown straight away.
-				m_goNumberOfUndos.GetComponent<UILabel>().text = m_itUndossIncrementCounter.ToString();
-				m_itUndossIncrementCounter++;
-				if(m_itUndossIncrementCounter >= ScoreController.Instance.Undos){
+				m_goNumberOfUndos.GetComponent<UILabel>().text = m_fUndosIncrementCounter.ToString();
+				m_fUndosIncrementCounter++;
+				if(m_fUndosIncrementCounter >= ScoreController.Instance.Undos){
 					m_goNumberOfUndos.GetComponent<UILabel>().text = ScoreController.Instance.Undos.ToString();
 					iTween.ScaleFrom(m_goNumberOfUndos, iTween.Hash("name","BestInfoText", "scale", new Vector3(60,60,1), "delay", 0f, "time", 1f, "easetype", iTween.EaseType.spring));
 					if(ScoreController.Instance.Undos == 0){
 						Effect.GetComponent<UISprite>().enabled = true;
 						iTween.ScaleFrom(Effect, iTween.Hash("name","BestInfoText", "scale", new Vector3(1,1,1), "delay", 0f, "time", 1f, "easetype", iTween.EaseType.spring));
 					}
-					flagState = false;
+					m_bIsCounting = false;
 					Invoke("Increment", 1);
 				}
 				break;
@@ -78,7 +78,7 @@ public class GameOverWinView : GameView {
 
 	public void Increment(){
 		contadorAnimacao++;
-		flagState=true;
+		m_bIsCounting=true;
 	}
 
 	private void ShowStars(){
@@ -118,10 +118,10 @@ public class GameOverWinView : GameView {
 		m_goNumberOfSteps.GetComponent<UILabel>().text = "0"; /*Animação da UI*/
 		// A blank label, not "0", keeps the undo count hidden until its phase starts.
 		m_goNumberOfUndos.GetComponent<UILabel>().text = " "; /*Animação da UI*/
-		m_intStepsIncrementCounter = 0;
-		m_itUndossIncrementCounter = 0;
+		m_fStepsIncrementCounter = 0;
+		m_fUndosIncrementCounter = 0;
 		contadorAnimacao = 0;
-		flagState = true;
+		m_bIsCounting = true;
 		EventController.Instance.CanPause = false;
 		EndingButton.SetActiveRecursively(false);
 		
@@ -145,7 +145,7 @@ public class GameOverWinView : GameView {
 
 		if(ScoreController.Instance.Undos == 0){
 			Effect.active = true;
-			Effect.gameObject.GetComponent<Rotate>().RotateCamada();
+			Effect.GetComponent<Rotate>().RotateCamada();
 		}
 
 		EndGamePopupManager.Instance.SuccessPopupWithAds();

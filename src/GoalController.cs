@@ -48,7 +48,7 @@ public class GoalController : MonoBehaviour {
 		}
 		
 		if(other.transform.tag == "Player"){
-			other.transform.FindChild("Plane").transform.renderer.enabled = false;
+			other.transform.FindChild("Plane").renderer.enabled = false;
 		}
 	}
 	
@@ -67,7 +67,7 @@ public class GoalController : MonoBehaviour {
 		}
 		
 		if(other.transform.tag == "Player"){
-			other.transform.FindChild("Plane").transform.renderer.enabled = true;
+			other.transform.FindChild("Plane").renderer.enabled = true;
 		}
 	}
 	

@@ -91,7 +91,7 @@ public class Level : Singleton<Level> {
 				LevelItem next = LevelList[iIndex + 1];
 				next.Avaliable = true;
 				PlayerPrefs.SetInt(next.ID + "Available", 1);
-				if ((int)next.ID > (int)LastLavelAvaliable)
+				if (next.ID > LastLavelAvaliable)
 				{
 					LastLavelAvaliable = next.ID;
 				}
@@ -156,7 +156,7 @@ public class Level : Singleton<Level> {
 	{
 		for (int i = 0; i < LevelList.Count; ++i)
 		{
-			if ((int)LevelList[i].ID <= (int)LastLavelAvaliable)
+			if (LevelList[i].ID <= LastLavelAvaliable)
 			{
 				LevelList[i].Avaliable = true;
 				PlayerPrefs.SetInt(LevelList[i].ID + "Available", 1);

@@ -36,12 +36,8 @@ public class LevelButtonInfo : MonoBehaviour
 	public void UpdateButtonInfo()
 	{
 		
-		// The mark is hidden by zero scale until Resize runs for completed levels.
+		// The mark is hidden by zero scale until Resize runs for levels cleared without an undo.
 		MarkOne.transform.localScale=new Vector3(0, 0, 0);
-		
-		UISprite[] tMyArray;
-		
-		tMyArray = GetComponentsInChildren<UISprite>();
 		
 		for( int i = 0; i < Level.Instance.LevelList.Count; i++ )
 		{

@@ -70,7 +70,7 @@ public class MoreGames : MonoBehaviour {
 		else
 			return false;
 		
-		// Seen players wait 7 days and others 1 day; after 3 days, asking is allowed only if not
+		// Seen players wait 7 days and others 1 day; at 3 days, asking is allowed only if not
 		// seen.
 		if (PlayerPrefs.GetInt ("SeenMoreGames", 0) == 1 && timeDiff.Days < 7)
 			return false;

@@ -29,7 +29,7 @@ public class SelectLevelView : GameView
 	private GameObject RightiPadShopButton;
 	private GameObject LeftiPadShopButton;
 	
-	private int m_iCount;
+	private int m_iCurrentPage;
 	private GameObject ViewCamera;
 	
 	// Use this for initialization
@@ -63,7 +63,7 @@ public class SelectLevelView : GameView
 			LeftiPadShopButton.SetActiveRecursively(false);
 		}
 		
-		m_iCount = 0;
+		m_iCurrentPage = 0;
 		ViewCamera = GameObject.Find("View Camera Select Level");
 	}
 	
@@ -87,7 +87,7 @@ public class SelectLevelView : GameView
 		PlayerPrefs.SetInt(l_LevelInfoItem[0].ID + "Available", 1);
 		
 		int PageCount = 1;
-		int NumberOfPanel = 0;
+		int PageEnd = 0;
 		int LevelCount = 0;
 
 		if(l_LevelInfoItem.Count != 0 ) {
@@ -100,12 +100,12 @@ public class SelectLevelView : GameView
 			}
 		}
 
-		// NumberOfPanel is the exclusive end index of the current page's levels, so the first page
+		// PageEnd is the exclusive end index of the current page's levels, so the first page
 		// holds at most NumberOfLevels buttons.
 		if(l_LevelInfoItem.Count < NumberOfLevels) {
-			NumberOfPanel = l_LevelInfoItem.Count;
+			PageEnd = l_LevelInfoItem.Count;
 	 	} else {
-			NumberOfPanel = NumberOfLevels;
+			PageEnd = NumberOfLevels;
 	 	}
 		
 		for(int i = 0; i < PageCount; ++i) {
@@ -134,7 +134,7 @@ public class SelectLevelView : GameView
 			
 			// LevelCount carries over between pages. With 10 levels at 4 per page, the pages cover
 			// indexes 0-3, 4-7 and 8-9.
-			for(; LevelCount < NumberOfPanel; ++LevelCount) {
+			for(; LevelCount < PageEnd; ++LevelCount) {
 				GameObject ButtonObject = ObjectPoolController.Instantiate(LevelButton, new Vector3(0,0,-1), Quaternion.identity);
 				ObjctList.Add(ButtonObject);
 				ButtonObject.transform.parent = PanelObject.transform.FindChild("Table");
@@ -148,7 +148,7 @@ public class SelectLevelView : GameView
 				
 				// A button back from the pool already carries the two from its last build.
 				if(ButtonObject.GetComponents<UIButtonMessage>().Length < 3) {
-					ButtonObject.AddComponent<UIButtonMessage>(); // Add a button event for when is hover
+					ButtonObject.AddComponent<UIButtonMessage>(); // Add a button event for when is released
 					ButtonObject.AddComponent<UIButtonMessage>(); // Add a button event for when is press			
 				}
 				
@@ -172,10 +172,10 @@ public class SelectLevelView : GameView
 			
 			// Moves the end index forward by one page, clamped to the level count: with 10 levels
 			// it goes 4, then 8, then 10.
-			if(NumberOfPanel + NumberOfLevels <= l_LevelInfoItem.Count) {
-				NumberOfPanel += NumberOfLevels;
+			if(PageEnd + NumberOfLevels <= l_LevelInfoItem.Count) {
+				PageEnd += NumberOfLevels;
 	 		} else {
-				NumberOfPanel = l_LevelInfoItem.Count;
+				PageEnd = l_LevelInfoItem.Count;
 	 		}
 			
 			// Runs after every button is parented, so the table lays out the full page.
@@ -220,7 +220,7 @@ public class SelectLevelView : GameView
 	
 	public override void ActivateView() {
 		base.ActivateView();
-		LevelCamera.gameObject.active = true;
+		LevelCamera.active = true;
 	
 	 	if(!AudioController.IsPlaying("Theme"))
 	   	{
@@ -248,7 +248,7 @@ public class SelectLevelView : GameView
 	
 	public override void DeactivateView() {
 		base.DeactivateView();		
-		LevelCamera.gameObject.active = false;
+		LevelCamera.active = false;
 		
 		if(m_FirsTime == false)
 		{
@@ -286,16 +286,16 @@ public class SelectLevelView : GameView
 	}
 	
 	/// <summary>
-	/// m_iCount is the page index, from 0 to 4. Page n sits at local x = 640 + 1280n, so going from
-	/// 0 to 1 moves to 1920. m_iCount is reset only in Start.
+	/// m_iCurrentPage is the page index, from 0 to 4. Page n sits at local x = 640 + 1280n, so
+	/// going from 0 to 1 moves to 1920. m_iCurrentPage is reset only in Start.
 	/// </summary>
 	public void SliceRight()
 	{
 		// Only steps while the camera's world x is below 45 and fewer than 4 steps have been
 		// taken; the count changes only when a move starts.
-		if(GameObject.Find("View Camera Select Level").transform.position.x < 45.0f && m_iCount < 4)
+		if(GameObject.Find("View Camera Select Level").transform.position.x < 45.0f && m_iCurrentPage < 4)
 		{
-			switch(m_iCount)
+			switch(m_iCurrentPage)
 			{
 				case 0:
 					iTween.MoveTo(ViewCamera, iTween.Hash("position", new Vector3(1920f, 1241f, 0f), "islocal", true, "time", .5f));
@@ -310,16 +310,16 @@ public class SelectLevelView : GameView
 					iTween.MoveTo(ViewCamera, iTween.Hash("position", new Vector3(5760f, 1241f, 0f), "islocal", true, "time", .5f));
 					break;
 			}
-			m_iCount++;
+			m_iCurrentPage++;
 		}
 	}
 	
 	public void SliceLeft()
 	{
 		// Mirrors SliceRight. Stepping left from page 1 returns to the first page at local x 640.
-		if(GameObject.Find("View Camera Select Level").transform.position.x > 33.0f && m_iCount > 0)
+		if(GameObject.Find("View Camera Select Level").transform.position.x > 33.0f && m_iCurrentPage > 0)
 		{
-			switch(m_iCount)
+			switch(m_iCurrentPage)
 			{
 				case 1:
 					iTween.MoveTo(ViewCamera, iTween.Hash("position", new Vector3(640f, 1241f, 0f), "islocal", true, "time", .5f));
@@ -334,7 +334,7 @@ public class SelectLevelView : GameView
 					iTween.MoveTo(ViewCamera, iTween.Hash("position", new Vector3(4480f, 1241f, 0f), "islocal", true, "time", .5f));
 					break;
 			}
-			m_iCount--;
+			m_iCurrentPage--;
 		}
 	}
 }

@@ -79,7 +79,7 @@ public class Shop : Singleton<Shop> {
 	}
 	
 	/// <summary>
-	/// The store's product id: the one set in Config for this platform, else the item's name.
+	/// The store's product id: the one set in Config's Android IDs, else the item's name.
 	/// </summary>
 	private string ProductID(Config.SHOP_ITEM_ID ID)
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Used to display the time on the UIShipLevel icon UILabel
+/// Used to display the 24-hour mode's time score on this UILabel
 /// </summary>
 public class ShowTimeLabel : MonoBehaviour {
 
@@ -12,7 +12,7 @@ public class ShowTimeLabel : MonoBehaviour {
     
     public void Start () 
     {
-        // Don't display in arcade mode
+        // Only displayed in the 24-hour mode
         if(Level.Instance.GameMode != Level.eGAME_MODE.HOURS24)
         {
             gameObject.active = false;

@@ -81,7 +81,7 @@ public class StartView : GameView
 	private void ShowTitle()
 	{
 		Title.SetActiveRecursively(true);
-		iTween.ScaleTo(Title.gameObject, iTween.Hash("x", 3, "y", 3, "time", 7f, "easetype", iTween.EaseType.easeOutSine));
+		iTween.ScaleTo(Title, iTween.Hash("x", 3, "y", 3, "time", 7f, "easetype", iTween.EaseType.easeOutSine));
 		
 		// Relative to ShowTitle: TitleCamada2 fades at 5s and the logo at 6s, then ShowText2 runs
 		// at 7s, 17s after activation.

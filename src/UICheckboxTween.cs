@@ -11,7 +11,7 @@ public class UICheckboxTween : MonoBehaviour
 	private void Awake()
 	{
 		// Captured once in Awake, so the tween always eases back to the startup scale.
-		originalScale = tweenTarget.transform.localScale;
+		originalScale = tweenTarget.localScale;
 	}
 	
 	void OnSelect (bool selected)
@@ -19,7 +19,7 @@ public class UICheckboxTween : MonoBehaviour
 		// The selected flag is not read, so deselection also tweens and sets Language.
 		if (enabled)
 		{
-			tweenTarget.transform.localScale = release;
+			tweenTarget.localScale = release;
 			TweenScale.Begin(tweenTarget.gameObject, this.duration, originalScale).method = UITweener.Method.EaseInOut;
 			
 			if (Localization.instance != null)

@@ -10,10 +10,6 @@ using UnityEngine;
 [AddComponentMenu("NGUI/UI/Viewport Camera")]
 public class UIViewport : MonoBehaviour
 {
-	/// <summary>
-	/// Screen y grows upward, so the bottom-right point sets the rect's bottom. E.g. tl (100,500)
-	/// and br (300,200) on 800x600 give x 0.125, y 0.333, w 0.25, h 0.5.
-	/// </summary>
 	public Camera sourceCamera;
 	public Transform topLeft;
 	public Transform bottomRight;
@@ -27,6 +23,10 @@ public class UIViewport : MonoBehaviour
 		if (sourceCamera == null) sourceCamera = Camera.main;
 	}
 
+	/// <summary>
+	/// Screen y grows upward, so the bottom-right point sets the rect's bottom. E.g. tl (100,500)
+	/// and br (300,200) on 800x600 give x 0.125, y 0.333, w 0.25, h 0.5.
+	/// </summary>
 	void LateUpdate ()
 	{
 		if (topLeft != null && bottomRight != null)
