@@ -405,6 +405,17 @@ public class Popup : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Clears every event, then calls the listener it was handed, so what that listener subscribes
+	/// for a follow-up popup stays.
+	/// </summary>
+	private void ClearAndCall(SimpleDelegate listener) {
+		ClearDelegates();
+		if(listener != null) {
+			listener();
+		}
+	}
+
+	/// <summary>
 	/// Each handler dismisses first, so a listener that opens a new popup queues it after the old
 	/// one is gone.
 	/// </summary>
@@ -416,9 +427,8 @@ public class Popup : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The level-cleared and one-button handlers keep their subscribers; the other handlers call
-	/// ClearDelegates before invoking the listener they took, so what it subscribes for a
-	/// follow-up popup stays.
+	/// The level-cleared and one-button handlers keep their subscribers; the other handlers go
+	/// through ClearAndCall.
 	/// </summary>
 	public void Button2Click_LevelClearedPopup() {
 		DismissPopup();
@@ -436,64 +446,36 @@ public class Popup : MonoBehaviour {
 	
 	public void Button1Click_2ButtonPopup() {
 		DismissPopup();
-		SimpleDelegate listener = OnButton1Click_2ButtonPopup;
-		ClearDelegates();
-		if(listener != null) {
-			listener();
-		}
+		ClearAndCall(OnButton1Click_2ButtonPopup);
 	}
 
 	public void Button2Click_2ButtonPopup() {
 		DismissPopup();
-		SimpleDelegate listener = OnButton2Click_2ButtonPopup;
-		ClearDelegates();
-		if(listener != null) {
-			listener();
-		}
+		ClearAndCall(OnButton2Click_2ButtonPopup);
 	}
 	
 	public void Button1Click_3ButtonPopup() {
 		DismissPopup();
-		SimpleDelegate listener = OnButton1Click_3ButtonPopup;
-		ClearDelegates();
-		if(listener != null) {
-			listener();
-		}
+		ClearAndCall(OnButton1Click_3ButtonPopup);
 	}
 
 	public void Button2Click_3ButtonPopup() {
 		DismissPopup();
-		SimpleDelegate listener = OnButton2Click_3ButtonPopup;
-		ClearDelegates();
-		if(listener != null) {
-			listener();
-		}
+		ClearAndCall(OnButton2Click_3ButtonPopup);
 	}
 	
 	public void Button3Click_3ButtonPopup() {
 		DismissPopup();
-		SimpleDelegate listener = OnButton3Click_3ButtonPopup;
-		ClearDelegates();
-		if(listener != null) {
-			listener();
-		}
+		ClearAndCall(OnButton3Click_3ButtonPopup);
 	}
 	
 	public void ButtonYesClick_ConfirmationPopup() {
 		DismissPopup();
-		SimpleDelegate listener = OnButtonYesClick_ConfirmationPopup;
-		ClearDelegates();
-		if(listener != null) {
-			listener();
-		}
+		ClearAndCall(OnButtonYesClick_ConfirmationPopup);
 	}
 	
 	public void ButtonNoClick_ConfirmationPopup() {
 		DismissPopup();
-		SimpleDelegate listener = OnButtonNoClick_ConfirmationPopup;
-		ClearDelegates();
-		if(listener != null) {
-			listener();
-		}
+		ClearAndCall(OnButtonNoClick_ConfirmationPopup);
 	}
 }
